@@ -1,0 +1,48 @@
+using UnityEngine;
+[System.Serializable]
+public class MandcM : MonoBehaviour{
+	internal GameObject leftFoot;
+	internal GameObject rightFoot;
+	internal GameObject PunchLeft;
+	internal GameObject PunchRight;
+	internal GameObject gloveLeft;
+	internal GameObject gloveRight;
+	internal GameObject head;
+	internal GameObject b_head;
+	internal GameObject impactObject;
+	internal GameObject impactTarget;
+	public MandcM() {
+	}
+	/// <summary>
+	/// Looks up every bone by name each frame, so renaming any of these objects in the scene leaves
+	/// the field null and the position copies below throw.
+	/// </summary>
+	public virtual void  Update (){
+		impactTarget = ((GameObject)(GameObject.Find("Nose")));
+		impactObject = ((GameObject)(GameObject.Find("ImpactHarry")));
+		head = ((GameObject)(GameObject.Find("B_Head")));
+		gloveLeft = ((GameObject)(GameObject.Find("B_Glove_Left")));
+		gloveRight = ((GameObject)(GameObject.Find("B_Glove_Right")));
+		PunchRight = ((GameObject)(GameObject.Find("Knuckle_Right")));
+		PunchLeft = ((GameObject)(GameObject.Find("Knuckle_Left")));
+		b_head = ((GameObject)(GameObject.Find("Head")));
+		// The field names and the searched names are crossed: rightFoot holds "LeftFoot" and
+		// leftFoot holds "RightFoot".
+		rightFoot = ((GameObject)(GameObject.Find("LeftFoot")));
+		leftFoot = ((GameObject)(GameObject.Find("RightFoot")));
+		impactObject.transform.position = impactTarget.transform.position;
+		head.transform.position = b_head.transform.position;
+		// While Idle the gloves follow the feet bones; in any other state they follow the
+		// knuckles.
+		if (TP_Animator.Instance.TP_State == TP_Animator.CharacterState.Idle) {
+			gloveRight.transform.position = rightFoot.transform.position;
+			gloveLeft.transform.position = leftFoot.transform.position;
+			}
+			else {
+			gloveLeft.transform.position = PunchLeft.transform.position;
+			gloveRight.transform.position = PunchRight.transform.position;
+			}
+		}
+	public virtual void  Main (){
+	}
+}
