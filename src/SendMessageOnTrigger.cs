@@ -27,6 +27,11 @@ public class SendMessageOnTrigger : MonoBehaviour{
 		player_B = ((GameObject)(GameObject.Find("Boxer_Tom")));
 		leftGloveTom = ((GameObject)(GameObject.Find("B_Glove_Left_Tom")));
 		rightGloveTom = ((GameObject)(GameObject.Find("B_Glove_Right_Tom")));
+		leftGloveMain = ((GameObject)(GameObject.Find("B_Glove_Left")));
+		rightGloveMain = ((GameObject)(GameObject.Find("B_Glove_Right")));
+		BscoreRecords = ((GameObject)(GameObject.Find("BscoreRecords")));
+		dust = ((GameObject)(GameObject.Find("Dust Storm")));
+		dustImpactHarry = ((GameObject)(GameObject.Find("DustImpact")));
 		}
 	public virtual  void  OnTriggerEnter ( Collider  collider  ){
 		// All three hit colliders are switched off on every trigger entry, so at most one hit is
