@@ -96,9 +96,11 @@ public static class Levels
 		Make("LeftFoot", harry.transform, -0.2f, 0.1f, 0);
 		Make("RightFoot", harry.transform, 0.2f, 0.1f, 0);
 		Make("Hips_001", harry.transform, 0, 1f, 0);
+		// Harry's canvas and get-up clips outlast the clock's one-second count step, so that a get-up
+		// press ends the count before TP_Animator stands him up.
 		AnimationClip[] harryClips = Clips(harry, ("idle_main", 1f), ("jab_right", 0.6f), ("jab_left", 0.6f), ("punch_up_left", 0.6f),
-			("punch_up_right", 0.6f), ("dodge_left", 0.8f), ("dodge_right", 0.8f), ("kd_right", 1f), ("kd_left", 1f), ("OnCanvas_PA", 1f),
-			("GettingUP_PA", 1f), ("blockH", 0.4f), ("blockUpIdleH", 0.4f), ("blockBackToIdleH", 0.4f), ("hit_by_left", 0.6f),
+			("punch_up_right", 0.6f), ("dodge_left", 0.8f), ("dodge_right", 0.8f), ("kd_right", 1f), ("kd_left", 1f), ("OnCanvas_PA", 3.1f),
+			("GettingUP_PA", 3.1f), ("blockH", 0.4f), ("blockUpIdleH", 0.4f), ("blockBackToIdleH", 0.4f), ("hit_by_left", 0.6f),
 			("hit_by_right", 0.6f), ("victoryH", 2f), ("mainIntro", 1f), ("knockdown_left", 1f), ("knockdown_right", 1f));
 		Reach(harryClips[1], "Knuckle_Right", new Vector3(0.35f, 1.3f, 0.45f), new Vector3(0.05f, 1.1f, 2.9f));
 		Reach(harryClips[2], "Knuckle_Left", new Vector3(-0.35f, 1.3f, 0.45f), new Vector3(-0.05f, 1.1f, 2.9f));

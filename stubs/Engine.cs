@@ -51,6 +51,7 @@ namespace UnityEngine
 			pendingClick = click = null; pendingLevel = loadedLevel = -1; frame = 0; Quit = false;
 			touches = new Touch[0]; Drawn = new List<string>();
 			Screen.width = 1024; Screen.height = 768;
+			Time.time = 0f; Time.frameCount = 0;
 		}
 
 		/// <summary>Registers the next level, index 0 first, with the builder that makes its objects.</summary>
