@@ -109,10 +109,14 @@ public class JobTests
 	public void EachPlayerActionPlaysItsClipStateAndHelpText()
 	{
 		Play.InRound();
-		Assert.True(Play.Until(() => !Play.Scores.missed && !Play.Game.anyKey, 5f));
+		// Harry guards while the opponent throws one of his punches that raise no miss, so that he
+		// draws no other move in the frame of the press.
+		Play.Press("up");
+		Assert.True(Play.Until(() => Play.Tom >= Tom.Punch5 && Play.Tom <= Tom.Punch13 && !Play.Scores.missed && !Play.Game.anyKey, 40f));
+		int hearts = Play.Scores.heartDigit;
 		Play.Press("h");
 		Assert.Equal(Tom.EnemyBlockDown, Play.Tom);
-		Assert.Equal(1, Play.Scores.heartDigit);
+		Assert.Equal(hearts + 1, Play.Scores.heartDigit);
 		var actions = new (string key, Harry state, string clip, string help)[] {
 			("t", Harry.LeftPunchUp, "punch_up_left", "Left uppercut"), ("g", Harry.JabLeft, "jab_left", "Left jab"),
 			("y", Harry.RightPunchUp, "punch_up_right", "Right uppercut"), ("h", Harry.JabRight, "jab_right", "Right jab"),

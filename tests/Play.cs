@@ -86,6 +86,12 @@ static class Play
 		return new Vector2(n[0] + n[2] / 2, n[1] + n[3] / 2);
 	}
 
+	static bool GetUp()
+	{
+		if (TP_Animator.Instance.knockdownMain && TP_Controller.Instance.numGu == 0) Engine.Key("f10");
+		return true;
+	}
+
 	static bool Punching { get { return Tom >= Enemy_Animator.CharacterState.EnemyJabRight && Tom <= Enemy_Animator.CharacterState.Punch13; } }
 
 	/// <summary>
@@ -96,7 +102,8 @@ static class Play
 	{
 		for (int tries = 0; tries < 10; tries++)
 		{
-			Assert.True(Until(() => Punching && !Game.anyKey, 10f), "the opponent throws no punch");
+			// A punch that got through may have put Harry down: he gets up at once, as a player would.
+			Assert.True(Until(() => GetUp() && Punching && !Game.anyKey, 10f), "the opponent throws no punch");
 			Press("left");
 			if (Until(() => Tom == Enemy_Animator.CharacterState.IdleEnemy, 2f) && Scores.missed
 				&& Of<Enemy_Controller>("Boxer_Tom").missedTimeWindow > Time.time + 0.5f)
