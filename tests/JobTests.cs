@@ -14,8 +14,6 @@ public class JobTests
 
 	static Vector3 At(string name) { return GameObject.Find(name).transform.position; }
 
-	static Enemy_Controller Opponent(int i) { return Play.Game.opponentBoxers[i].GetComponent<Enemy_Controller>(); }
-
 	static void SaveFile(params string[] lines) { File.WriteAllLines(Play.SaveFile, lines); }
 
 	[Fact]
@@ -59,7 +57,7 @@ public class JobTests
 		Engine.Wait(1.1f);
 		GameManager game = Play.Game;
 		Assert.Equal(new[] { 0.25f, 0.5f, 0.75f, 0.125f }, new[] { game.soundFXVolume, game.ambientSoundVolume, game.backgroundMusicVolume, game.voiceVolume });
-		Assert.Equal(new[] { 3, 2 }, new[] { Opponent(0).currentState, Opponent(1).currentState });
+		Assert.Equal(new[] { 3, 2 }, new[] { Play.Opponent(0).currentState, Play.Opponent(1).currentState });
 	}
 
 	[Fact]
@@ -253,7 +251,7 @@ public class JobTests
 		Assert.True(Drew("box", "Loading Saved Game"));
 		Engine.Wait(1.2f);
 		Assert.Equal(new[] { 0.25f, 0.5f, 0.75f, 0.125f }, new[] { Play.Game.soundFXVolume, Play.Game.ambientSoundVolume, Play.Game.backgroundMusicVolume, Play.Game.voiceVolume });
-		Assert.Equal(new[] { 3, 2 }, new[] { Opponent(0).currentState, Opponent(1).currentState });
+		Assert.Equal(new[] { 3, 2 }, new[] { Play.Opponent(0).currentState, Play.Opponent(1).currentState });
 		Assert.Equal(1, Play.Game.currentOpponent);
 		Assert.Same(Play.Game.opponentBoxers[1], GameObject.Find("Boxer_Tom"));
 		Assert.False(Drew("box", "Loading Saved Game"));
@@ -364,10 +362,6 @@ public class JobTests
 		}
 	}
 
-	static BoxingControlState Gesture { get { return (BoxingControlState)typeof(TapControlBox).GetField("state", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Play.Of<TapControlBox>("KevinBox")); } }
-
-	static Touch Finger(int id, float x, float y, TouchPhase phase) { return new Touch(id, new Vector2(x, y), phase); }
-
 	[Fact]
 	public void TouchesTapButtonsAndTellTurningFromPinching()
 	{
@@ -382,14 +376,14 @@ public class JobTests
 		Assert.True(Play.Until(() => Play.Harry == Harry.BlockUpIdle, 0.5f));
 
 		Engine.Wait(0.3f);
-		Engine.Touches(Finger(1, 400, 400, TouchPhase.Began), Finger(2, 600, 400, TouchPhase.Began));
-		Engine.Touches(Finger(1, 400, 400, TouchPhase.Stationary), Finger(2, 400, 600, TouchPhase.Moved));
+		Engine.Touches(Play.Finger(1, 400, 400, TouchPhase.Began), Play.Finger(2, 600, 400, TouchPhase.Began));
+		Engine.Touches(Play.Finger(1, 400, 400, TouchPhase.Stationary), Play.Finger(2, 400, 600, TouchPhase.Moved));
 		Engine.Wait(0.04f);
-		Assert.Equal(BoxingControlState.RotatingCamera, Gesture);
+		Assert.Equal(BoxingControlState.RotatingCamera, Play.Gesture);
 		Engine.Frame();
-		Engine.Touches(Finger(1, 400, 400, TouchPhase.Began), Finger(2, 600, 400, TouchPhase.Began));
-		Engine.Touches(Finger(1, 400, 400, TouchPhase.Stationary), Finger(2, 500, 400, TouchPhase.Moved));
+		Engine.Touches(Play.Finger(1, 400, 400, TouchPhase.Began), Play.Finger(2, 600, 400, TouchPhase.Began));
+		Engine.Touches(Play.Finger(1, 400, 400, TouchPhase.Stationary), Play.Finger(2, 500, 400, TouchPhase.Moved));
 		Engine.Wait(0.04f);
-		Assert.Equal(BoxingControlState.ZoomingCamera, Gesture);
+		Assert.Equal(BoxingControlState.ZoomingCamera, Play.Gesture);
 	}
 }

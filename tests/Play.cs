@@ -86,7 +86,8 @@ static class Play
 		return new Vector2(n[0] + n[2] / 2, n[1] + n[3] / 2);
 	}
 
-	static bool GetUp()
+	/// <summary>Presses the get-up key when Harry is down and has not pressed it yet; always true.</summary>
+	public static bool GetUp()
 	{
 		if (TP_Animator.Instance.knockdownMain && TP_Controller.Instance.numGu == 0) Engine.Key("f10");
 		return true;
@@ -115,4 +116,14 @@ static class Play
 		}
 		Assert.Fail("no punch missed");
 	}
+
+	public static Enemy_Controller Opponent(int i) { return Game.opponentBoxers[i].GetComponent<Enemy_Controller>(); }
+
+	/// <summary>TapControlBox's gesture state, which nothing else shows.</summary>
+	public static BoxingControlState Gesture
+	{
+		get { return (BoxingControlState)typeof(TapControlBox).GetField("state", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Of<TapControlBox>("KevinBox")); }
+	}
+
+	public static Touch Finger(int id, float x, float y, TouchPhase phase) { return new Touch(id, new Vector2(x, y), phase); }
 }
