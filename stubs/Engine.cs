@@ -190,7 +190,8 @@ namespace UnityEngine
 			go.transform.parent?.children.Remove(go.transform);
 		}
 
-		internal static void StopCoroutines(GameObject go)
+		/// <summary>Coroutines stop with their object: every one whose object is now inactive.</summary>
+		internal static void StopInactiveCoroutines()
 		{
 			coroutines.RemoveAll(co => !co.owner.gameObject.activeInHierarchy);
 		}

@@ -97,7 +97,7 @@ namespace UnityEngine
 			if (active == value) return;
 			active = value;
 			if (value) Engine.Wake(this);
-			else Engine.StopCoroutines(this);
+			else Engine.StopInactiveCoroutines();
 		}
 
 		public T AddComponent<T>() where T : Component, new()
