@@ -117,11 +117,9 @@ namespace UnityEngine
 					b.started = true;
 					if (Call(b, "Start", null, false) is IEnumerator routine) StartCoroutine(b, routine);
 				}
-			foreach (MonoBehaviour b in behaviours.ToArray())
-				if (b.started && Runs(b)) Call(b, "Update", null, false);
+			CallAll("Update");
 			ResumeCoroutines();
-			foreach (MonoBehaviour b in behaviours.ToArray())
-				if (b.started && Runs(b)) Call(b, "LateUpdate", null, false);
+			CallAll("LateUpdate");
 			foreach (GameObject go in objects.ToArray())
 			{
 				Animation a = go.GetComponent<Animation>();
@@ -129,8 +127,7 @@ namespace UnityEngine
 			}
 			TriggerContacts();
 			GUI.BeginFrame();
-			foreach (MonoBehaviour b in behaviours.ToArray())
-				if (b.started && Runs(b)) Call(b, "OnGUI", null, false);
+			CallAll("OnGUI");
 			Drawn = GUI.EndFrame();
 
 			foreach (var due in timedDestroys.ToArray())
@@ -146,6 +143,13 @@ namespace UnityEngine
 				pendingLevel = -1;
 				LoadLevel(index);
 			}
+		}
+
+		/// <summary>One of the frame's calls, on every started script of an active object, in the order they were added.</summary>
+		static void CallAll(string methodName)
+		{
+			foreach (MonoBehaviour b in behaviours.ToArray())
+				if (b.started && Runs(b)) Call(b, methodName, null, false);
 		}
 
 		static bool Runs(MonoBehaviour b) { return !b.destroyed && b.enabled && b.gameObject.activeInHierarchy; }
