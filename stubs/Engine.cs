@@ -54,6 +54,9 @@ namespace UnityEngine
 			Time.time = 0f; Time.frameCount = 0;
 		}
 
+		/// <summary>Makes Random's numbers repeatable from here on: the same seed and input play the same fight.</summary>
+		public static void Seed(int seed) { Random.Seed(seed); }
+
 		/// <summary>Registers the next level, index 0 first, with the builder that makes its objects.</summary>
 		public static void AddLevel(string name, Action build) { levels.Add(new KeyValuePair<string, Action>(name, build)); }
 

@@ -106,7 +106,9 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static readonly System.Random source = new System.Random();
+		static System.Random source = new System.Random();
+
+		internal static void Seed(int seed) { source = new System.Random(seed); }
 
 		/// <summary>From min to max, max excluded.</summary>
 		public static int Range(int min, int max) { return max <= min ? min : source.Next(min, max); }

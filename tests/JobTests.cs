@@ -107,10 +107,10 @@ public class JobTests
 	public void EachPlayerActionPlaysItsClipStateAndHelpText()
 	{
 		Play.InRound();
-		// Harry guards while the opponent throws one of his punches that raise no miss, so that he
-		// draws no other move in the frame of the press.
+		// Harry guards until the opponent throws a punch that flags no miss as it starts: mid-punch
+		// he draws no other move in the frame of the press.
 		Play.Press("up");
-		Assert.True(Play.Until(() => Play.Tom >= Tom.Punch5 && Play.Tom <= Tom.Punch13 && !Play.Scores.missed && !Play.Game.anyKey, 40f));
+		Assert.True(Play.Until(() => Play.Tom >= Tom.Punch5 && Play.Tom <= Tom.Punch15 && !Play.Scores.missed && !Play.Game.anyKey, 40f));
 		int hearts = Play.Scores.heartDigit;
 		Play.Press("h");
 		Assert.Equal(Tom.EnemyBlockDown, Play.Tom);

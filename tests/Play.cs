@@ -13,11 +13,17 @@ static class Play
 
 	static Play() { Console.SetError(TextWriter.Null); }
 
-	/// <summary>The start, from level 0.</summary>
-	public static void Start() { Levels.Start(); Engine.Frame(); }
+	/// <summary>The start, from level 0, with the opponent's draws repeatable from run to run.</summary>
+	public static void Start() { Begin(); Engine.Frame(); }
 
 	/// <summary>MainLevel as the start builds it, its first frame played.</summary>
-	public static void MainLevel() { Levels.Start(); Engine.LoadLevel(2); Engine.Frame(); }
+	public static void MainLevel() { Begin(); Engine.LoadLevel(2); Engine.Frame(); }
+
+	static void Begin()
+	{
+		Levels.Start();
+		Engine.Seed(1);
+	}
 
 	/// <summary>MainLevel with its pre-fight intro over.</summary>
 	public static void AfterIntro() { MainLevel(); Assert.True(Until(() => Menu.introDone, 10f)); Engine.Wait(0.1f); }
@@ -93,7 +99,7 @@ static class Play
 		return true;
 	}
 
-	static bool Punching { get { return Tom >= Enemy_Animator.CharacterState.EnemyJabRight && Tom <= Enemy_Animator.CharacterState.Punch13; } }
+	static bool Punching { get { return Tom >= Enemy_Animator.CharacterState.EnemyJabRight && Tom <= Enemy_Animator.CharacterState.Punch15; } }
 
 	/// <summary>
 	/// Dodges the opponent's punches until one of them misses, and returns with his counter-punch
