@@ -31,8 +31,6 @@ namespace UnityEngine
 
 		internal Object ShallowCopy() { return (Object)MemberwiseClone(); }
 
-		public static void Destroy(Object obj) { Engine.Destroy(obj, 0f); }
-
 		public static void Destroy(Object obj, float t) { Engine.Destroy(obj, t); }
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
@@ -170,7 +168,6 @@ namespace UnityEngine
 		public GameObject gameObject { get { return owner; } }
 		public Transform transform { get { return owner.transform; } }
 		public override string name { get { return owner.name; } set { owner.name = value; } }
-		public string tag { get { return owner.tag; } }
 
 		public Component GetComponent(Type type) { return owner.GetComponent(type); }
 		public T GetComponent<T>() where T : Component { return owner.GetComponent<T>(); }
