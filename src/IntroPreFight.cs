@@ -51,9 +51,7 @@ public class IntroPreFight : MonoBehaviour {
 
 
     /// <summary>
-    /// Runs the opening title first and starts the clip sequence only if that title has already
-    /// finished when this 2-second wait ends. If gameIntroComplete is still false at that check,
-    /// the clip sequence is never started from here.
+    /// Runs the opening title first and starts the clip sequence once that title has finished.
     /// </summary>
     public virtual IEnumerator Start() {
 
@@ -86,11 +84,8 @@ public class IntroPreFight : MonoBehaviour {
             currentTitle = ((ClockThreeMinutes)clockGroup.GetComponent(typeof(ClockThreeMinutes))).currentTitle;
             roundNumber = ((ClockThreeMinutes)clockGroup.GetComponent(typeof(ClockThreeMinutes))).roundNumber;
             winLose = ((ClockThreeMinutes)clockGroup.GetComponent(typeof(ClockThreeMinutes))).winLose;
-            // RunGameIntro also waits 2 seconds before setting gameIntroComplete, so whether the
-            // check below sees true depends on both waits ending in the same frame with that
-            // coroutine resuming first.
-            StartCoroutine(RunGameIntro());
-            yield return new WaitForSeconds(2);
+            // Waits for RunGameIntro to end, so the check below sees gameIntroComplete set.
+            yield return StartCoroutine(RunGameIntro());
             if (gameIntroComplete == true) {
                 StartCoroutine(RunIntroClips());
             }

@@ -232,13 +232,15 @@ namespace UnityEngine
 		}
 
 		// A coroutine that yields goes to the end of the list, so those due in one frame resume in
-		// the order in which they began their waits.
+		// the order in which they began their waits. One that yields another coroutine waits for it
+		// to end.
 		static void Resume(Coroutine co)
 		{
 			bool more;
 			try { more = co.routine.MoveNext(); }
 			catch (Exception e) { Report(e); return; }
 			if (!more) return;
+			co.awaited = co.routine.Current as Coroutine;
 			if (co.routine.Current is WaitForSeconds wait) { co.wakeTime = Time.time + wait.seconds; co.wakeFrame = frame; }
 			else { co.wakeTime = Time.time; co.wakeFrame = frame + 1; }
 			coroutines.Add(co);
@@ -247,7 +249,7 @@ namespace UnityEngine
 		static void ResumeCoroutines()
 		{
 			foreach (Coroutine co in coroutines.ToArray())
-				if (coroutines.Contains(co) && Time.time >= co.wakeTime && frame >= co.wakeFrame)
+				if (coroutines.Contains(co) && Time.time >= co.wakeTime && frame >= co.wakeFrame && !coroutines.Contains(co.awaited))
 				{
 					coroutines.Remove(co);
 					Resume(co);

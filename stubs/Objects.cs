@@ -203,6 +203,7 @@ namespace UnityEngine
 		internal MonoBehaviour owner;
 		internal float wakeTime;
 		internal int wakeFrame;
+		internal Coroutine awaited;
 	}
 
 	public class YieldInstruction { }
