@@ -235,6 +235,9 @@ public class JobTests
 	{
 		File.Delete(Play.SaveFile);
 		Play.AfterIntro();
+		// A load with no saved file yet ends at once and leaves saving open.
+		Play.Press("f2");
+		Assert.False(Drew("box", "Loading Saved Game"));
 		Play.Press("f3");
 		Assert.True(Drew("box", "Saving Game,"));
 		Engine.Wait(1.5f);
