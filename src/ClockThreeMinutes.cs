@@ -358,6 +358,7 @@ public void DeclareWinner(){
 	count=10;
 	if(knockdownMain == t_flag && whichRound < 3){
 		BoxerHarry.animation.Play("OnCanvas_PA");
+		countComplete=true;
 		opponentWon = true;
 		BoxerTom.SendMessage("TomVictory");
 		winLose[0].guiTexture.pixelInset = new Rect(Screen.width*2/80,0, scrW/3, scrH/3);

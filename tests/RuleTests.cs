@@ -55,6 +55,7 @@ public class RuleTests
 		Assert.True(Play.Shown("WinLose0"));
 		Assert.True(Play.Playing("Boxer_Tom", "Victory"));
 		Assert.True(Play.Until(() => Play.Menu.introDone, 12f));
+		Assert.Equal(0, Play.Scores.Scorecard_Opponent);
 		Assert.Equal(0, Play.Game.currentOpponent);
 		Assert.Same(Play.Game.opponentBoxers[0], GameObject.Find("Boxer_Tom"));
 	}
