@@ -82,6 +82,8 @@ public class TapControlBox : MonoBehaviour
 
 	private float keyPressTime = 1f;
 
+	private int controlFrame = -1;
+
 	public TapControlBox()
 	{
 		// Two slots, one per tracked finger; index 0 is the first touch and index 1 is the second.
@@ -108,12 +110,17 @@ public class TapControlBox : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Called each frame from Update, and also by SendMessage from TP_Controller. When there is no
-	/// single moving touch, touch stays default, so its position is (0,0) and HitTest is tested at
-	/// the screen corner.
+	/// Called each frame from Update, and also by SendMessage from TP_Controller; only the first call
+	/// in a frame acts, so one press is one action. When there is no single moving touch, touch
+	/// stays default, so its position is (0,0) and HitTest is tested at the screen corner.
 	/// </summary>
 	public virtual void CharacterControl()
 	{
+		if (controlFrame == Time.frameCount)
+		{
+			return;
+		}
+		controlFrame = Time.frameCount;
 		bool isSet = true;
 		int touchCount = Input.touchCount;
 		Touch touch = default(Touch);
