@@ -256,11 +256,11 @@ public class TP_Animator : MonoBehaviour {
 	
     public  virtual void GoToIdleMain()
     {
-        // Turns the head collider back on; the uppercut methods switch it off for the length of
-        // the punch.
-        mainHeadTarget.collider.enabled = true;
         if(!animation.isPlaying)
         {
+            // Turns the head collider back on once the clip has ended; the uppercut methods switch
+            // it off for the length of the punch.
+            mainHeadTarget.collider.enabled = true;
             TP_State = TP_Animator.CharacterState.Idle;
             animation.Play("idle_main");
 			

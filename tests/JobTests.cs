@@ -126,6 +126,8 @@ public class JobTests
 			Assert.Equal(action.state, Play.Harry);
 			Assert.True(Play.Playing("Boxer_Harry", action.clip), action.key);
 			Assert.Equal(action.help, Label("(768,288"));
+			// Harry's head cannot be hit while an uppercut plays.
+			if (action.state == Harry.LeftPunchUp || action.state == Harry.RightPunchUp) Assert.False(GameObject.Find("B_Head").collider.enabled, action.key);
 		}
 		Engine.Wait(1.1f);
 		Assert.DoesNotContain(Engine.Drawn, l => l.StartsWith("label (768,288"));
