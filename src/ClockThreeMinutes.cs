@@ -128,7 +128,7 @@ public void Update () {
 		if(roundStartFlag==false){	
 			roundInProgress=false;
 			ring = GameObject.Find("Footsteps");
-			ring.audio.Play();
+			if(!ring.audio.isPlaying) ring.audio.Play();
 			// heartDigit comes straight from HitOpponent and is used as an index before
 			// EnergyAndScores wraps it, so it must already be below 15 here.
 			harryHearts[heartDigit].guiTexture.pixelInset = new Rect(Screen.width*30/80,Screen.height*22/80,scrW/65,scrH/8);

@@ -16,6 +16,9 @@ public class JobTests
 
 	static void SaveFile(params string[] lines) { File.WriteAllLines(Play.SaveFile, lines); }
 
+	/// <summary>When the source last began to play, which the stand-in keeps to itself.</summary>
+	static float Started(AudioSource source) { return (float)typeof(AudioSource).GetField("startTime", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(source); }
+
 	[Fact]
 	public void OpeningIntroPlaysItsClipThenLoadsTheTitle()
 	{
@@ -64,6 +67,7 @@ public class JobTests
 	public void PreFightIntroShowsTheTitleThenSixStages()
 	{
 		Play.MainLevel();
+		float steps = Started(Play.Of<AudioSource>("Footsteps"));
 		Assert.True(Play.Shown("GameIntroScreen0"));
 		Assert.Equal("CameraGameIntro", Play.Line("cameras"));
 		Engine.Wait(2.05f);
@@ -85,6 +89,8 @@ public class JobTests
 		Engine.Wait(1f);
 		Assert.True(Play.Menu.introDone);
 		foreach (int button in new[] { 10, 11, 12, 13 }) Assert.True(Play.Shown("Button" + button));
+		// The ring's footsteps play through between rounds, not restarted each frame.
+		Assert.Equal(steps, Started(Play.Of<AudioSource>("Footsteps")));
 	}
 
 	[Fact]
