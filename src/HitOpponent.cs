@@ -77,6 +77,7 @@ public class HitOpponent : MonoBehaviour
 		BscoreRecords = GameObject.Find("BscoreRecords");
 		clockGroup = GameObject.Find("Clock Group");
 		controlCenter = GameObject.Find("controlCenter");
+		currentOpponent = ((GameManager)controlCenter.GetComponent(typeof(GameManager))).currentOpponent;
 		
 		// Harry's bar starts at 20 minus his knockdown threshold; thresholds are laid out four per
 		// opponent, so opponent 2 with no knockdowns reads index 8.

@@ -54,6 +54,7 @@ public class MenuManager : MonoBehaviour{
 		whichRound = ((ClockThreeMinutes)(clockGroup.GetComponent(typeof(ClockThreeMinutes)) as ClockThreeMinutes)).whichRound;
 		winner = ((ClockThreeMinutes)(clockGroup.GetComponent(typeof(ClockThreeMinutes)) as ClockThreeMinutes)).winner;
 		knockMainCount = ((TP_Animator)(BoxerHarry.GetComponent(typeof(TP_Animator)) as TP_Animator)).knockMainCount;
+		BoxerTom = ((GameObject)(GameObject.Find("Boxer_Tom")));
 		currentOpponent = ((GameManager)(controlCenter.GetComponent(typeof(GameManager)) as GameManager)).currentOpponent;
 		}
 	public virtual  void  MenuMode ( bool state  ){

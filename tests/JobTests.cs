@@ -236,6 +236,8 @@ public class JobTests
 		Assert.Equal(1, Play.Game.currentOpponent);
 		Assert.Same(Play.Game.opponentBoxers[1], GameObject.Find("Boxer_Tom"));
 		Assert.False(Play.Game.opponentBoxers[0].activeSelf);
+		// The new opponent's energy bar starts from his own first threshold.
+		Assert.Equal(20 - Play.Opponent(1).GetComponent<Enemy_Animator>().knockdownThresholdsO[0], Play.Scores.energyOpponent);
 	}
 
 	[Fact]
