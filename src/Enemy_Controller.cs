@@ -470,7 +470,7 @@ private bool roundInProgress;
         	// The dodge animation names are literal clip names and must exist on the Animation
         	// component.
         	animation.Play("DodgeLeftO");
-        	Enemy_Animator.Instance.State = Enemy_Animator.CharacterState.EnemyDodgeRight;
+        	Enemy_Animator.Instance.State = Enemy_Animator.CharacterState.EnemyDodgeLeft;
 
     }
 
