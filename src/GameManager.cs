@@ -55,9 +55,9 @@ public class GameManager : MonoBehaviour
 	/// </summary>
 	public  int maxOpponents;
 	
-	private  UnityScript.Lang.Array[] helpArray = new UnityScript.Lang.Array[(int)3];
+	private  UnityScript.Lang.Array[] helpArray = new UnityScript.Lang.Array[3];
 	
-	public  UnityScript.Lang.Array[] boxersArray = new UnityScript.Lang.Array[(int)2];
+	public  UnityScript.Lang.Array[] boxersArray = new UnityScript.Lang.Array[2];
 	private  string[] readString;
 	
 	public  GUITexture ContenderNew;
@@ -70,41 +70,32 @@ public class GameManager : MonoBehaviour
 	 internal int whichKey;
 	 internal bool anyKey;
 	public  int helpIndex;
-	 internal float scanTimeTP = (float)0.5;
-	 internal float scanTimeEnemy = (float)0.5;
+	 internal float scanTimeTP = 0.5f;
+	 internal float scanTimeEnemy = 0.5f;
 	
 	public virtual void Awake ()
 	{
-		bool aBoolean = true;
 		StorePlayerSettings();
 		Screen.showCursor = false;
+		// FindObjectsOfType below only returns active objects, so every opponent is switched
+		// on first to get its Enemy_Controller into boxerObjects.
+		for (int i = 0; i < maxOpponents; i++)
 		{
-			int i = 0;
-			int opponentCount = maxOpponents;
-			// FindObjectsOfType below only returns active objects, so every opponent is switched
-			// on first to get its Enemy_Controller into boxerObjects.
-			for (i = (int)0; ((int)i) < opponentCount; i++)
-			{
-				opponentBoxers[i].SetActive(true);
-			}
+			opponentBoxers[i].SetActive(true);
 		}
+		foreach (Enemy_Controller boxer in (Enemy_Controller[])UnityEngine.Object.FindObjectsOfType(typeof(Enemy_Controller)))
 		{
-			Enemy_Controller[] range0 = ((Enemy_Controller[])(UnityEngine.Object.FindObjectsOfType(typeof(Enemy_Controller))));
-			for (int i = 0, c2 = range0.Length; i < c2; i++)
+			// Controllers are listed whatever their enabled state. A disabled one is switched
+			// on and off again, so it ends disabled.
+			if (boxer.enabled == true)
 			{
-				Enemy_Controller boxer = range0[i];
-				// Controllers are listed whatever their enabled state. A disabled one is switched
-				// on and off again, so it ends disabled.
-				if (boxer.enabled == aBoolean)
-				{
-					this.boxerObjects.Add(boxer);
-				}
-				else
-				{
-					boxer.enabled = true;
-					this.boxerObjects.Add(boxer);
-					boxer.enabled = false;
-				}
+				this.boxerObjects.Add(boxer);
+			}
+			else
+			{
+				boxer.enabled = true;
+				this.boxerObjects.Add(boxer);
+				boxer.enabled = false;
 			}
 		}
 	}
@@ -114,21 +105,19 @@ public class GameManager : MonoBehaviour
 		Resolution[] boxerResolutions = Screen.resolutions;
 		// This uses the first mode in Screen.resolutions at full screen, and an empty list throws
 		// here.
-		Screen.SetResolution(boxerResolutions[(int)0].width, boxerResolutions[(int)0].height, true);
-		helpArray[(int)0] = ((UnityScript.Lang.Array)((System.Array)helpText0));
+		Screen.SetResolution(boxerResolutions[0].width, boxerResolutions[0].height, true);
+		helpArray[0] = (UnityScript.Lang.Array)helpText0;
+		IEnumerator helpEntries = UnityRuntimeServices.GetEnumerator(helpArray[0]);
+		while (helpEntries.MoveNext())
 		{
-			IEnumerator iterator0 = ( UnityRuntimeServices.GetEnumerator((object)helpArray[(int)0]) );
-			while (iterator0.MoveNext())
-			{
-				object helpSingle = RuntimeServices.Coerce(iterator0.Current, typeof(string));
-				UnityRuntimeServices.Update(iterator0, (object)helpSingle);
-				string helpString = ((string)helpSingle);
-				readString = helpString.Split(new char[]{(char)','});
-			}
+			object helpSingle = RuntimeServices.Coerce(helpEntries.Current, typeof(string));
+			UnityRuntimeServices.Update(helpEntries, helpSingle);
+			string helpString = (string)helpSingle;
+			readString = helpString.Split(new char[]{','});
 		}
 		// Each pass of the loop above overwrites readString, so this is the first comma field of
 		// the last help entry. With no entries, readString stays null here.
-		actionMsg = readString[(int)0];
+		actionMsg = readString[0];
 		useTextLoad = false;
 		useTextSave = false;
 		nextOpponent = false;
@@ -138,107 +127,105 @@ public class GameManager : MonoBehaviour
 		// This must run before the energy lookup below, which indexes by the currentOpponent set
 		// here.
 		ActivateOpponent();
-		 knockMainCount = ((TP_Animator)((TP_Animator)(playerMain.GetComponent(typeof(TP_Animator))))).knockMainCount;
+		 knockMainCount = ((TP_Animator)playerMain.GetComponent(typeof(TP_Animator))).knockMainCount;
 		// Each opponent has four entries in kdThresholds_M, picked by knockMainCount. For example,
 		// opponent 1 with knockMainCount 2 reads index 6, and a threshold of 5 there gives energy
 		// 15.
-		energyHarry = 20 - ((TP_Animator)((TP_Animator)(playerMain.GetComponent(typeof(TP_Animator))))).kdThresholds_M[(int)(knockMainCount + (currentOpponent * 4))];
-		((HitOpponent)((HitOpponent)(GameObject.Find("BscoreRecords").GetComponent(typeof(HitOpponent))))).energyHarry = energyHarry;
-		scanTimeTP = ((float)(Time.time + 0.5f));
-		scanTimeEnemy = ((float)(Time.time + 0.5f));
+		energyHarry = 20 - ((TP_Animator)playerMain.GetComponent(typeof(TP_Animator))).kdThresholds_M[knockMainCount + (currentOpponent * 4)];
+		((HitOpponent)GameObject.Find("BscoreRecords").GetComponent(typeof(HitOpponent))).energyHarry = energyHarry;
+		scanTimeTP = Time.time + 0.5f;
+		scanTimeEnemy = Time.time + 0.5f;
 		enableScanTP = false;
 		enableScanEnemy = false;
 	}
 	
 	public virtual void Update ()
 	{
-		winner = ((bool)((ClockThreeMinutes)((ClockThreeMinutes)(GameObject.Find("Clock Group").GetComponent(typeof(ClockThreeMinutes))))).winner);
-		mainWon = ((bool)((ClockThreeMinutes)((ClockThreeMinutes)(GameObject.Find("Clock Group").GetComponent(typeof(ClockThreeMinutes))))).mainWon);
-		opponentWon = ((bool)((ClockThreeMinutes)((ClockThreeMinutes)(GameObject.Find("Clock Group").GetComponent(typeof(ClockThreeMinutes))))).opponentWon);
-		countComplete = ((bool)((ClockThreeMinutes)((ClockThreeMinutes)(GameObject.Find("Clock Group").GetComponent(typeof(ClockThreeMinutes))))).countComplete);
-		threeMinuteCount = ((int)((ClockThreeMinutes)((ClockThreeMinutes)(GameObject.Find("Clock Group").GetComponent(typeof(ClockThreeMinutes))))).threeMinuteCount);
-		downCounter = ((int)((ClockThreeMinutes)((ClockThreeMinutes)(GameObject.Find("Clock Group").GetComponent(typeof(ClockThreeMinutes))))).downCounter);
-		kdCount = ((int)((ClockThreeMinutes)((ClockThreeMinutes)(GameObject.Find("Clock Group").GetComponent(typeof(ClockThreeMinutes))))).count);
+		winner = ((ClockThreeMinutes)GameObject.Find("Clock Group").GetComponent(typeof(ClockThreeMinutes))).winner;
+		mainWon = ((ClockThreeMinutes)GameObject.Find("Clock Group").GetComponent(typeof(ClockThreeMinutes))).mainWon;
+		opponentWon = ((ClockThreeMinutes)GameObject.Find("Clock Group").GetComponent(typeof(ClockThreeMinutes))).opponentWon;
+		countComplete = ((ClockThreeMinutes)GameObject.Find("Clock Group").GetComponent(typeof(ClockThreeMinutes))).countComplete;
+		threeMinuteCount = ((ClockThreeMinutes)GameObject.Find("Clock Group").GetComponent(typeof(ClockThreeMinutes))).threeMinuteCount;
+		downCounter = ((ClockThreeMinutes)GameObject.Find("Clock Group").GetComponent(typeof(ClockThreeMinutes))).downCounter;
+		kdCount = ((ClockThreeMinutes)GameObject.Find("Clock Group").GetComponent(typeof(ClockThreeMinutes))).count;
 		controlCenter = GameObject.Find("controlCenter");
-		scoreHarry = ((int)((HitOpponent)((HitOpponent)(GameObject.Find("BscoreRecords").GetComponent(typeof(HitOpponent))))).Scorecard_Harry);
-		scoreTom = ((int)((HitOpponent)((HitOpponent)(GameObject.Find("BscoreRecords").GetComponent(typeof(HitOpponent))))).Scorecard_Opponent);
-		roundStartFlag = ((bool)((MenuManager)((MenuManager)(controlCenter.GetComponent(typeof(MenuManager))))).roundStartFlag);
-		introDone = ((bool)((MenuManager)((MenuManager)(controlCenter.GetComponent(typeof(MenuManager))))).introDone);
+		scoreHarry = ((HitOpponent)GameObject.Find("BscoreRecords").GetComponent(typeof(HitOpponent))).Scorecard_Harry;
+		scoreTom = ((HitOpponent)GameObject.Find("BscoreRecords").GetComponent(typeof(HitOpponent))).Scorecard_Opponent;
+		roundStartFlag = ((MenuManager)controlCenter.GetComponent(typeof(MenuManager))).roundStartFlag;
+		introDone = ((MenuManager)controlCenter.GetComponent(typeof(MenuManager))).introDone;
 		if ( mainWon == true || opponentWon == true )
 		{
 			// The win flags are cleared on the clock right after, so this message goes out once
 			// per decided bout rather than every frame.
 			controlCenter.SendMessage("ChooseNextOpponent");
-			((ClockThreeMinutes)((ClockThreeMinutes)(GameObject.Find("Clock Group").GetComponent(typeof(ClockThreeMinutes))))).mainWon = ((bool)false);
-			((ClockThreeMinutes)((ClockThreeMinutes)(GameObject.Find("Clock Group").GetComponent(typeof(ClockThreeMinutes))))).opponentWon = ((bool)false);
+			((ClockThreeMinutes)GameObject.Find("Clock Group").GetComponent(typeof(ClockThreeMinutes))).mainWon = false;
+			((ClockThreeMinutes)GameObject.Find("Clock Group").GetComponent(typeof(ClockThreeMinutes))).opponentWon = false;
 		}
 		if (!(Time.time <= guiTimer))
 		{
 			// Dropping whichKey to 0 each second hides the help label in OnGUI and points
 			// actionMsg back at helpText0[0].
 			whichKey = 0;
-			guiTimer = ((float)(Time.time + 1));
+			guiTimer = Time.time + 1;
 		}
 		if (!(Time.time <= keyPressTimer))
 		{
 			anyKey = false;
-			keyPressTimer = ((float)(Time.time + 0.2f));
+			keyPressTimer = Time.time + 0.2f;
 		}
 		// After the first half-second, the TP scan flag is cleared every 0.05 s and the enemy scan
 		// flag every 0.5 s.
 		if (!(Time.time <= scanTimeTP))
 		{
 			enableScanTP = false;
-			scanTimeTP = ((float)(Time.time + 0.05f));
+			scanTimeTP = Time.time + 0.05f;
 		}
 		if (!(Time.time <= scanTimeEnemy))
 		{
 			enableScanEnemy = false;
-			scanTimeEnemy = ((float)(Time.time + 0.5f));
+			scanTimeEnemy = Time.time + 0.5f;
 		}
 	}
 	
 	public virtual void OnGUI ()
 	{
-		bool aBoolean = true;
 		GUI.skin = customSkin;
-		if ( roundStartFlag == aBoolean && introDone == aBoolean )
+		if ( roundStartFlag == true && introDone == true )
 		{
 			// Positions are screen fractions in eightieths. At 1920 wide the countdown starts at x
 			// 912 and each label is 240 wide.
-			GUI.Label(new Rect((float)((Screen.width * 38) / 80), (float)((Screen.height * 6) / 80), (float)(Screen.width / 8), (float)(Screen.height / 16)), string.Empty + downCounter);
-			GUI.Label(new Rect((float)((Screen.width * 8) / 80), (float)((Screen.height * 6) / 80), (float)(Screen.width / 8), (float)(Screen.height / 16)), string.Empty + scoreHarry);
-			GUI.Label(new Rect((float)((Screen.width * 68) / 80), (float)((Screen.height * 6) / 80), (float)(Screen.width / 8), (float)(Screen.height / 16)), string.Empty + scoreTom);
+			GUI.Label(new Rect(Screen.width * 38 / 80, Screen.height * 6 / 80, Screen.width / 8, Screen.height / 16), string.Empty + downCounter);
+			GUI.Label(new Rect(Screen.width * 8 / 80, Screen.height * 6 / 80, Screen.width / 8, Screen.height / 16), string.Empty + scoreHarry);
+			GUI.Label(new Rect(Screen.width * 68 / 80, Screen.height * 6 / 80, Screen.width / 8, Screen.height / 16), string.Empty + scoreTom);
 		}
 		// whichKey must be a valid index into helpText0.
-		actionMsg = helpText0[(int)whichKey];
+		actionMsg = helpText0[whichKey];
 		GUI.skin = scoreSkin;
-		if ( roundStartFlag == aBoolean && whichKey > 0 )
+		if ( roundStartFlag == true && whichKey > 0 )
 		{
-			GUI.Label(new Rect((float)((Screen.width * 60) / 80), (float)((Screen.height * 30) / 80), (float)((Screen.width * 10) / 80), (float)(Screen.height / 10)), actionMsg);
+			GUI.Label(new Rect(Screen.width * 60 / 80, Screen.height * 30 / 80, Screen.width * 10 / 80, Screen.height / 10), actionMsg);
 		}
 		if ( useTextLoad )
 		{
-			GUI.Box(new Rect((float)((Screen.width * 20) / 80), (float)((Screen.height * 30) / 80), (float)(Screen.width / 2), (float)(Screen.height / 10)), "Loading Saved Game");
+			GUI.Box(new Rect(Screen.width * 20 / 80, Screen.height * 30 / 80, Screen.width / 2, Screen.height / 10), "Loading Saved Game");
 		}
 		if ( useTextSave )
 		{
-			GUI.Box(new Rect((float)((Screen.width * 20) / 80), (float)((Screen.height * 30) / 80), (float)(Screen.width / 2), (float)(Screen.height / 10)), "Saving Game,");
+			GUI.Box(new Rect(Screen.width * 20 / 80, Screen.height * 30 / 80, Screen.width / 2, Screen.height / 10), "Saving Game,");
 		}
 	}
 	
 	public virtual void ChooseNextOpponent ()
 	{
-		bool aBoolean = true;
 		// nextOpponent stops a second advance for the same win, and it is left true after an
 		// advance.
-		if ( mainWon == aBoolean && !nextOpponent && countComplete == aBoolean )
+		if ( mainWon == true && !nextOpponent && countComplete == true )
 		{
 			GameObject.Find("controlCenter").SendMessage("ResetPlayerVariables");
-			((Enemy_Controller)((Enemy_Controller)(opponentBoxers[currentOpponent].GetComponent(typeof(Enemy_Controller))))).currentState = 3;
-			if (((int)(currentOpponent + 1)) < maxOpponents)
+			((Enemy_Controller)opponentBoxers[currentOpponent].GetComponent(typeof(Enemy_Controller))).currentState = 3;
+			if (currentOpponent + 1 < maxOpponents)
 			{
-				((Enemy_Controller)((Enemy_Controller)(opponentBoxers[currentOpponent + 1].GetComponent(typeof(Enemy_Controller))))).currentState = 2;
+				((Enemy_Controller)opponentBoxers[currentOpponent + 1].GetComponent(typeof(Enemy_Controller))).currentState = 2;
 				currentOpponent++;
 			}
 			else
@@ -247,15 +234,15 @@ public class GameManager : MonoBehaviour
 				// flag is cleared.
 				currentOpponent = 0;
 				nextOpponent = false;
-				((ClockThreeMinutes)((ClockThreeMinutes)(GameObject.Find("Clock Group").GetComponent(typeof(ClockThreeMinutes))))).winner = ((bool)false);
-				((Enemy_Controller)((Enemy_Controller)(opponentBoxers[currentOpponent].GetComponent(typeof(Enemy_Controller))))).currentState = 2;
+				((ClockThreeMinutes)GameObject.Find("Clock Group").GetComponent(typeof(ClockThreeMinutes))).winner = false;
+				((Enemy_Controller)opponentBoxers[currentOpponent].GetComponent(typeof(Enemy_Controller))).currentState = 2;
 			}
 			nextOpponent = true;
 		}
 		else
 		{
 			// When the opponent wins, only the player is reset and the same opponent stays.
-			if ( opponentWon == aBoolean && !nextOpponent && countComplete == aBoolean )
+			if ( opponentWon == true && !nextOpponent && countComplete == true )
 			{
 				GameObject.Find("controlCenter").SendMessage("ResetPlayerVariables");
 			}
@@ -288,40 +275,30 @@ public class GameManager : MonoBehaviour
 		// activated stays false while opponents are being switched.
 		activated = false;
 		int gotOne = 0;
+		for (int i = 0; i < maxOpponents; i++)
 		{
-			int i = 0;
-			int opponentCount = maxOpponents;
-			for (i = (int)0; ((int)i) < opponentCount; i++)
+			// Only the first opponent in state 2 is shown with its clone. Every other one is
+			// hidden, even if it is also in state 2.
+			if (((Enemy_Controller)opponentBoxers[i].GetComponent(typeof(Enemy_Controller))).currentState == 2 && gotOne == 0)
 			{
-				// Only the first opponent in state 2 is shown with its clone. Every other one is
-				// hidden, even if it is also in state 2.
-				if (((int)((Enemy_Controller)((Enemy_Controller)(opponentBoxers[i].GetComponent(typeof(Enemy_Controller))))).currentState) == 2 && ((int)gotOne) == 0)
-				{
-					opponentBoxers[i].SetActive(true);
-					opponentBoxers[i].SetActive(true);
-					opponentClones[i].SetActive(true);
-					opponentClones[i].SetActive(true);
-					currentOpponent = (int)(i);
-					gotOne++;
-				}
-				else
-				{
-					opponentBoxers[i].SetActive(false);
-					opponentBoxers[i].SetActive(false);
-					opponentClones[i].SetActive(false);
-					opponentClones[i].SetActive(false);
-				}
+				opponentBoxers[i].SetActive(true);
+				opponentClones[i].SetActive(true);
+				currentOpponent = i;
+				gotOne++;
+			}
+			else
+			{
+				opponentBoxers[i].SetActive(false);
+				opponentClones[i].SetActive(false);
 			}
 		}
 		// With no opponent in state 2, opponent 0 is forced into state 2 and shown.
-		if (((int)gotOne) == 0)
+		if (gotOne == 0)
 		{
-			opponentBoxers[(int)0].SetActive(true);
-			opponentBoxers[(int)0].SetActive(true);
-			((Enemy_Controller)((Enemy_Controller)(opponentBoxers[(int)0].GetComponent(typeof(Enemy_Controller))))).currentState = 2;
-			opponentClones[(int)0].SetActive(true);
-			opponentClones[(int)0].SetActive(true);
-			currentOpponent = (int)0;
+			opponentBoxers[0].SetActive(true);
+			((Enemy_Controller)opponentBoxers[0].GetComponent(typeof(Enemy_Controller))).currentState = 2;
+			opponentClones[0].SetActive(true);
+			currentOpponent = 0;
 		}
 		activated = true;
 	}
@@ -329,46 +306,22 @@ public class GameManager : MonoBehaviour
 	public virtual void DeactivateOpponent (int whichOpponent)
 	{
 		// This hides the boxer and its clone but leaves its state as it is.
-		opponentBoxers[(int)whichOpponent].SetActive(false);
-		opponentBoxers[(int)whichOpponent].SetActive(false);
-		opponentClones[(int)whichOpponent].SetActive(false);
-		opponentClones[(int)whichOpponent].SetActive(false);
+		opponentBoxers[whichOpponent].SetActive(false);
+		opponentClones[whichOpponent].SetActive(false);
 	}
 	
 	public virtual void InitOpponents ()
 	{
+		for (int i = 0; i < maxOpponents; i++)
 		{
-			int i = 0;
-			int opponentCount = maxOpponents;
-			for (i = (int)0; ((int)i) < opponentCount; i++)
-			{
-				((Enemy_Controller)((Enemy_Controller)(opponentBoxers[(int)i].GetComponent(typeof(Enemy_Controller))))).currentState = 3;
-				opponentBoxers[(int)i].SetActive(false);
-				opponentBoxers[(int)i].SetActive(false);
-				opponentClones[(int)i].SetActive(false);
-				opponentClones[(int)i].SetActive(false);
-			}
+			((Enemy_Controller)opponentBoxers[i].GetComponent(typeof(Enemy_Controller))).currentState = 3;
+			opponentBoxers[i].SetActive(false);
+			opponentClones[i].SetActive(false);
 		}
-		currentOpponent = (int)0;
+		currentOpponent = 0;
 	}
 	
 	public virtual void Main ()
 	{
-	}
-	
-	public GameManager ()
-	{
-		this.actionMsg = string.Empty;
-		this.soundFXVolume = (float)0.5;
-		this.ambientSoundVolume = (float)1;
-		this.backgroundMusicVolume = (float)1;
-		this.voiceVolume = (float)1;
-		this.boxerObjects = new UnityScript.Lang.Array();
-		this.helpArray = new UnityScript.Lang.Array[(int)3];
-		this.boxersArray = new UnityScript.Lang.Array[(int)2];
-		this.scanTimeTP = (float)0.5;
-		this.scanTimeEnemy = (float)0.5;
-		this.actionObjects = new UnityScript.Lang.Array();
-		this.playerSettings = new UnityScript.Lang.Array();
 	}
 }
