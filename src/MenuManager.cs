@@ -32,12 +32,12 @@ public class MenuManager : MonoBehaviour{
 	private int currentOpponent;
 	private GUITexture[] currentTitle;
 	public virtual  void  Start (){
-		controlCenter = ((GameObject)(GameObject.Find("controlCenter")));
-		introSequence = ((GameObject)(GameObject.Find("IntroSequence")));
-		BoxerHarry = ((GameObject)(GameObject.Find("Boxer_Harry")));
-		BoxerTom = ((GameObject)(GameObject.Find("Boxer_Tom")));
-		scores = ((GameObject)(GameObject.Find("BscoreRecords")));
-		clockGroup = ((GameObject)(GameObject.Find("Clock Group")));
+		controlCenter = GameObject.Find("controlCenter");
+		introSequence = GameObject.Find("IntroSequence");
+		BoxerHarry = GameObject.Find("Boxer_Harry");
+		BoxerTom = GameObject.Find("Boxer_Tom");
+		scores = GameObject.Find("BscoreRecords");
+		clockGroup = GameObject.Find("Clock Group");
 		LoadPlayerSettings();
 		level = Application.loadedLevel;
 		startOfRound = false;
@@ -50,12 +50,12 @@ public class MenuManager : MonoBehaviour{
 	public virtual  void  Update (){
 		// Each frame mirrors round, winner and knockdown state from other components so the
 		// buttons below act on current values.
-		roundInProgress = ((ClockThreeMinutes)(clockGroup.GetComponent(typeof(ClockThreeMinutes)) as ClockThreeMinutes)).roundInProgress;
-		whichRound = ((ClockThreeMinutes)(clockGroup.GetComponent(typeof(ClockThreeMinutes)) as ClockThreeMinutes)).whichRound;
-		winner = ((ClockThreeMinutes)(clockGroup.GetComponent(typeof(ClockThreeMinutes)) as ClockThreeMinutes)).winner;
-		knockMainCount = ((TP_Animator)(BoxerHarry.GetComponent(typeof(TP_Animator)) as TP_Animator)).knockMainCount;
-		BoxerTom = ((GameObject)(GameObject.Find("Boxer_Tom")));
-		currentOpponent = ((GameManager)(controlCenter.GetComponent(typeof(GameManager)) as GameManager)).currentOpponent;
+		roundInProgress = (clockGroup.GetComponent(typeof(ClockThreeMinutes)) as ClockThreeMinutes).roundInProgress;
+		whichRound = (clockGroup.GetComponent(typeof(ClockThreeMinutes)) as ClockThreeMinutes).whichRound;
+		winner = (clockGroup.GetComponent(typeof(ClockThreeMinutes)) as ClockThreeMinutes).winner;
+		knockMainCount = (BoxerHarry.GetComponent(typeof(TP_Animator)) as TP_Animator).knockMainCount;
+		BoxerTom = GameObject.Find("Boxer_Tom");
+		currentOpponent = (controlCenter.GetComponent(typeof(GameManager)) as GameManager).currentOpponent;
 		}
 	public virtual  void  MenuMode ( bool state  ){
 		if (state) {
@@ -75,7 +75,7 @@ public class MenuManager : MonoBehaviour{
 		GameObject.Find("controlCenter").SendMessage("ActivateOpponent");
 		}
 	public virtual  void  LoadPlayerSettings (){
-		playerSettings = ((GameManager)(controlCenter.GetComponent(typeof(GameManager)) as GameManager)).playerSettings;
+		playerSettings = (controlCenter.GetComponent(typeof(GameManager)) as GameManager).playerSettings;
 		// Slots 4 to 7 of the shared settings array hold FX, ambient, music and voice volume in
 		// that order; SaveLoad writes and reads the same slots.
 		fXVolume = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(playerSettings[4]);
@@ -96,20 +96,20 @@ public class MenuManager : MonoBehaviour{
 		goArray = GameObject.FindGameObjectsWithTag("Ambient");
 		// Every object with one of these tags must carry an AudioSource, otherwise the volume
 		// assignment throws.
-		foreach (GameObject go000 in goArray) {
-			((AudioSource)(go000.GetComponent(typeof(AudioSource)) as AudioSource)).volume = ambVolume;
+		foreach (GameObject go in goArray) {
+			(go.GetComponent(typeof(AudioSource)) as AudioSource).volume = ambVolume;
 			}
 		goArray = GameObject.FindGameObjectsWithTag("Music");
-		foreach (GameObject go001 in goArray) {
-			((AudioSource)(go001.GetComponent(typeof(AudioSource)) as AudioSource)).volume = musicVolume;
+		foreach (GameObject go in goArray) {
+			(go.GetComponent(typeof(AudioSource)) as AudioSource).volume = musicVolume;
 			}
 		goArray = GameObject.FindGameObjectsWithTag("FX");
-		foreach (GameObject go002 in goArray) {
-			((AudioSource)(go002.GetComponent(typeof(AudioSource)) as AudioSource)).volume = fXVolume;
+		foreach (GameObject go in goArray) {
+			(go.GetComponent(typeof(AudioSource)) as AudioSource).volume = fXVolume;
 			}
 		goArray = GameObject.FindGameObjectsWithTag("Voice");
-		foreach (GameObject go003 in goArray) {
-			((AudioSource)(go003.GetComponent(typeof(AudioSource)) as AudioSource)).volume = voiceVolume;
+		foreach (GameObject go in goArray) {
+			(go.GetComponent(typeof(AudioSource)) as AudioSource).volume = voiceVolume;
 			}
 		}
 	/// <summary>
@@ -118,54 +118,53 @@ public class MenuManager : MonoBehaviour{
 	/// </summary>
 	public virtual  void  ResetRoundVariables (){
 		GameObject.Find("Clock Group").SendMessage("ResetTextures");
-		((ClockThreeMinutes)(clockGroup.GetComponent(typeof(ClockThreeMinutes)) as ClockThreeMinutes)).roundInProgress = true;
-		((ClockThreeMinutes)(clockGroup.GetComponent(typeof(ClockThreeMinutes)) as ClockThreeMinutes)).winner = false;
-		((ClockThreeMinutes)(clockGroup.GetComponent(typeof(ClockThreeMinutes)) as ClockThreeMinutes)).mainWon = false;
-		((ClockThreeMinutes)(clockGroup.GetComponent(typeof(ClockThreeMinutes)) as ClockThreeMinutes)).opponentWon = false;
-		((ClockThreeMinutes)(clockGroup.GetComponent(typeof(ClockThreeMinutes)) as ClockThreeMinutes)).count = 0;
-		((ClockThreeMinutes)(clockGroup.GetComponent(typeof(ClockThreeMinutes)) as ClockThreeMinutes)).threeMinuteCount = 0;
-		((ClockThreeMinutes)(clockGroup.GetComponent(typeof(ClockThreeMinutes)) as ClockThreeMinutes)).countComplete = true;
+		(clockGroup.GetComponent(typeof(ClockThreeMinutes)) as ClockThreeMinutes).roundInProgress = true;
+		(clockGroup.GetComponent(typeof(ClockThreeMinutes)) as ClockThreeMinutes).winner = false;
+		(clockGroup.GetComponent(typeof(ClockThreeMinutes)) as ClockThreeMinutes).mainWon = false;
+		(clockGroup.GetComponent(typeof(ClockThreeMinutes)) as ClockThreeMinutes).opponentWon = false;
+		(clockGroup.GetComponent(typeof(ClockThreeMinutes)) as ClockThreeMinutes).count = 0;
+		(clockGroup.GetComponent(typeof(ClockThreeMinutes)) as ClockThreeMinutes).threeMinuteCount = 0;
+		(clockGroup.GetComponent(typeof(ClockThreeMinutes)) as ClockThreeMinutes).countComplete = true;
 		GameObject.Find("DustImpact").particleEmitter.emit = false;
 		GameObject.Find("Dust Storm").particleEmitter.emit = false;
-		((TP_Animator)(BoxerHarry.GetComponent(typeof(TP_Animator)) as TP_Animator)).knockdownMain = false;
-		((TP_Animator)(BoxerHarry.GetComponent(typeof(TP_Animator)) as TP_Animator)).knockMainCount = 0;
-		((Enemy_Animator)(BoxerTom.GetComponent(typeof(Enemy_Animator)) as Enemy_Animator)).knockOpponentCount = 0;
-		((Enemy_Animator)(BoxerTom.GetComponent(typeof(Enemy_Animator)) as Enemy_Animator)).knockdownOpponent = false;
-		((GameManager)(controlCenter.GetComponent(typeof(GameManager)) as GameManager)).nextOpponent = false;
-		((AudioSource)(GameObject.Find("Ambient Victory").GetComponent(typeof(AudioSource)) as AudioSource)).enabled = true;
-		((Camera)(GameObject.Find("CameraIntroOpponent").GetComponent(typeof(Camera)) as Camera)).enabled = false;
-		((Camera)(GameObject.Find("CameraIntroMain").GetComponent(typeof(Camera)) as Camera)).enabled = false;
-		((HitOpponent)(scores.GetComponent(typeof(HitOpponent)) as HitOpponent)).missed = false;
-		((HitOpponent)(scores.GetComponent(typeof(HitOpponent)) as HitOpponent)).energyUpdates = 0;
-		((HitOpponent)(scores.GetComponent(typeof(HitOpponent)) as HitOpponent)).numOfKnockdownsOpponent = 0;
-		((HitOpponent)(scores.GetComponent(typeof(HitOpponent)) as HitOpponent)).numOfKnockdownsMain = 0;
-		((HitOpponent)(scores.GetComponent(typeof(HitOpponent)) as HitOpponent)).KdScorecardOpponent = 0;
-		((HitOpponent)(scores.GetComponent(typeof(HitOpponent)) as HitOpponent)).KdScorecardHarry = 0;
-		((HitOpponent)(scores.GetComponent(typeof(HitOpponent)) as HitOpponent)).energyHarry = 20 - ((TP_Animator)(BoxerHarry.GetComponent(typeof(TP_Animator)) as TP_Animator)).kdThresholds_M[knockMainCount + (currentOpponent * 4)];
-		((HitOpponent)(scores.GetComponent(typeof(HitOpponent)) as HitOpponent)).energyOpponent = 20 - ((Enemy_Animator)(BoxerTom.GetComponent(typeof(Enemy_Animator)) as Enemy_Animator)).knockdownThresholdsO[0];
+		(BoxerHarry.GetComponent(typeof(TP_Animator)) as TP_Animator).knockdownMain = false;
+		(BoxerHarry.GetComponent(typeof(TP_Animator)) as TP_Animator).knockMainCount = 0;
+		(BoxerTom.GetComponent(typeof(Enemy_Animator)) as Enemy_Animator).knockOpponentCount = 0;
+		(BoxerTom.GetComponent(typeof(Enemy_Animator)) as Enemy_Animator).knockdownOpponent = false;
+		(controlCenter.GetComponent(typeof(GameManager)) as GameManager).nextOpponent = false;
+		(GameObject.Find("Ambient Victory").GetComponent(typeof(AudioSource)) as AudioSource).enabled = true;
+		(GameObject.Find("CameraIntroOpponent").GetComponent(typeof(Camera)) as Camera).enabled = false;
+		(GameObject.Find("CameraIntroMain").GetComponent(typeof(Camera)) as Camera).enabled = false;
+		(scores.GetComponent(typeof(HitOpponent)) as HitOpponent).missed = false;
+		(scores.GetComponent(typeof(HitOpponent)) as HitOpponent).energyUpdates = 0;
+		(scores.GetComponent(typeof(HitOpponent)) as HitOpponent).numOfKnockdownsOpponent = 0;
+		(scores.GetComponent(typeof(HitOpponent)) as HitOpponent).numOfKnockdownsMain = 0;
+		(scores.GetComponent(typeof(HitOpponent)) as HitOpponent).KdScorecardOpponent = 0;
+		(scores.GetComponent(typeof(HitOpponent)) as HitOpponent).KdScorecardHarry = 0;
+		(scores.GetComponent(typeof(HitOpponent)) as HitOpponent).energyHarry = 20 - (BoxerHarry.GetComponent(typeof(TP_Animator)) as TP_Animator).kdThresholds_M[knockMainCount + (currentOpponent * 4)];
+		(scores.GetComponent(typeof(HitOpponent)) as HitOpponent).energyOpponent = 20 - (BoxerTom.GetComponent(typeof(Enemy_Animator)) as Enemy_Animator).knockdownThresholdsO[0];
 		}
 	/// <summary>
 	/// Clears whole-match scores and counters, unlike ResetRoundVariables which keeps the round
 	/// number.
 	/// </summary>
 	public virtual  void  ResetPlayerVariables (){
-		((HitOpponent)(scores.GetComponent(typeof(HitOpponent)) as HitOpponent)).KdScorecardOpponent = 0;
-		((HitOpponent)(scores.GetComponent(typeof(HitOpponent)) as HitOpponent)).KdScorecardHarry = 0;
-		((HitOpponent)(scores.GetComponent(typeof(HitOpponent)) as HitOpponent)).Scorecard_Harry = 0;
-		((HitOpponent)(scores.GetComponent(typeof(HitOpponent)) as HitOpponent)).Scorecard_Opponent = 0;
-		((HitOpponent)(scores.GetComponent(typeof(HitOpponent)) as HitOpponent)).heartDigit = 0;
-		((MenuManager)(controlCenter.GetComponent(typeof(MenuManager)) as MenuManager)).introDone = false;
-		((ClockThreeMinutes)(((GameObject)(GameObject.Find("Clock Group"))).GetComponent(typeof(ClockThreeMinutes)) as ClockThreeMinutes)).whichRound = 0;
-		((TP_Animator)(BoxerHarry.GetComponent(typeof(TP_Animator)) as TP_Animator)).knockMainCount = 0;
-		((Enemy_Animator)(BoxerTom.GetComponent(typeof(Enemy_Animator)) as Enemy_Animator)).knockOpponentCount = 0;
-		((Enemy_Animator)(BoxerTom.GetComponent(typeof(Enemy_Animator)) as Enemy_Animator)).knockdownOpponent = false;
+		(scores.GetComponent(typeof(HitOpponent)) as HitOpponent).KdScorecardOpponent = 0;
+		(scores.GetComponent(typeof(HitOpponent)) as HitOpponent).KdScorecardHarry = 0;
+		(scores.GetComponent(typeof(HitOpponent)) as HitOpponent).Scorecard_Harry = 0;
+		(scores.GetComponent(typeof(HitOpponent)) as HitOpponent).Scorecard_Opponent = 0;
+		(scores.GetComponent(typeof(HitOpponent)) as HitOpponent).heartDigit = 0;
+		(controlCenter.GetComponent(typeof(MenuManager)) as MenuManager).introDone = false;
+		(GameObject.Find("Clock Group").GetComponent(typeof(ClockThreeMinutes)) as ClockThreeMinutes).whichRound = 0;
+		(BoxerHarry.GetComponent(typeof(TP_Animator)) as TP_Animator).knockMainCount = 0;
+		(BoxerTom.GetComponent(typeof(Enemy_Animator)) as Enemy_Animator).knockOpponentCount = 0;
+		(BoxerTom.GetComponent(typeof(Enemy_Animator)) as Enemy_Animator).knockdownOpponent = false;
 		}
 	public virtual  void  StartButton (){
-		bool i = true;
-		((Camera)(GameObject.Find("Camera BoutView").GetComponent(typeof(Camera)) as Camera)).enabled = true;
+		(GameObject.Find("Camera BoutView").GetComponent(typeof(Camera)) as Camera).enabled = true;
 		// Both branches need the intro finished; with no winner a new round starts, with a winner
 		// the bout view is closed and the fight state reset without starting a round.
-		if (!winner && (introDone == i)) {
+		if (!winner && (introDone == true)) {
 			ResetRoundVariables();
 			Enemy_Controller.Instance.SendMessage("WalkOnOpponent");
 			menuMode = false;
@@ -173,16 +172,16 @@ public class MenuManager : MonoBehaviour{
 			miniMenu = false;
 			Enemy_Animator.Instance.State = Enemy_Animator.CharacterState.IdleEnemy;
 			roundStartFlag = true;
-			((TP_Controller)(BoxerHarry.GetComponent(typeof(TP_Controller)) as TP_Controller)).fightDelay = Time.time + 3f;
-			currentTitle = ((ClockThreeMinutes)(clockGroup.GetComponent(typeof(ClockThreeMinutes)) as ClockThreeMinutes)).currentTitle;
+			(BoxerHarry.GetComponent(typeof(TP_Controller)) as TP_Controller).fightDelay = Time.time + 3f;
+			currentTitle = (clockGroup.GetComponent(typeof(ClockThreeMinutes)) as ClockThreeMinutes).currentTitle;
 			// Hides the title texture of the current opponent, so currentOpponent must be a valid
 			// index into currentTitle.
 			currentTitle[currentOpponent].guiTexture.enabled = false;
 			clockGroup.SendMessage("PlayButtonsOn");
 			clockGroup.SendMessage("EnergyAndScores");
 			}
-		if ((winner == i) && (introDone == i)) {
-			((Camera)(GameObject.Find("Camera BoutView").GetComponent(typeof(Camera)) as Camera)).enabled = false;
+		if ((winner == true) && (introDone == true)) {
+			(GameObject.Find("Camera BoutView").GetComponent(typeof(Camera)) as Camera).enabled = false;
 			ResetRoundVariables();
 			MenuMode(false);
 			miniMenu = false;
@@ -192,7 +191,7 @@ public class MenuManager : MonoBehaviour{
 		}
 	public virtual  void  QuitButton (){
 		roundStartFlag = false;
-		((ClockThreeMinutes)(clockGroup.GetComponent(typeof(ClockThreeMinutes)) as ClockThreeMinutes)).roundInProgress = false;
+		(clockGroup.GetComponent(typeof(ClockThreeMinutes)) as ClockThreeMinutes).roundInProgress = false;
 		MenuMode(false);
 		miniMenu = false;
 		Application.Quit();
@@ -216,7 +215,7 @@ public class MenuManager : MonoBehaviour{
 		// Settings are read right away, before LoadGame's one-second wait, so they can still hold
 		// the values from before the file is read.
 		LoadPlayerSettings();
-		((IntroPreFight)(introSequence.GetComponent(typeof(IntroPreFight)) as IntroPreFight)).introClips = 0;
+		(introSequence.GetComponent(typeof(IntroPreFight)) as IntroPreFight).introClips = 0;
 		MenuMode(false);
 		miniMenu = false;
 		}
