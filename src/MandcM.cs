@@ -18,18 +18,18 @@ public class MandcM : MonoBehaviour{
 	/// the field null and the position copies below throw.
 	/// </summary>
 	public virtual void  Update (){
-		impactTarget = ((GameObject)(GameObject.Find("Nose")));
-		impactObject = ((GameObject)(GameObject.Find("ImpactHarry")));
-		head = ((GameObject)(GameObject.Find("B_Head")));
-		gloveLeft = ((GameObject)(GameObject.Find("B_Glove_Left")));
-		gloveRight = ((GameObject)(GameObject.Find("B_Glove_Right")));
-		PunchRight = ((GameObject)(GameObject.Find("Knuckle_Right")));
-		PunchLeft = ((GameObject)(GameObject.Find("Knuckle_Left")));
-		b_head = ((GameObject)(GameObject.Find("Head")));
+		impactTarget = GameObject.Find("Nose");
+		impactObject = GameObject.Find("ImpactHarry");
+		head = GameObject.Find("B_Head");
+		gloveLeft = GameObject.Find("B_Glove_Left");
+		gloveRight = GameObject.Find("B_Glove_Right");
+		PunchRight = GameObject.Find("Knuckle_Right");
+		PunchLeft = GameObject.Find("Knuckle_Left");
+		b_head = GameObject.Find("Head");
 		// The field names and the searched names are crossed: rightFoot holds "LeftFoot" and
 		// leftFoot holds "RightFoot".
-		rightFoot = ((GameObject)(GameObject.Find("LeftFoot")));
-		leftFoot = ((GameObject)(GameObject.Find("RightFoot")));
+		rightFoot = GameObject.Find("LeftFoot");
+		leftFoot = GameObject.Find("RightFoot");
 		impactObject.transform.position = impactTarget.transform.position;
 		head.transform.position = b_head.transform.position;
 		// While Idle the gloves follow the feet bones; in any other state they follow the

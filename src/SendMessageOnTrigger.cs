@@ -20,18 +20,18 @@ public class SendMessageOnTrigger : MonoBehaviour{
 	public SendMessageOnTrigger() {
 	}
 	public virtual  void  Update (){
-		mainHeadTarget = ((GameObject)(GameObject.Find("B_Head")));
-		opponentHeadTarget = ((GameObject)(GameObject.Find("B_Head_Tom")));
-		stomachTom = ((GameObject)(GameObject.Find("B_Stomach_Tom")));
-		tomClothes = ((GameObject)(GameObject.Find("BadguyRootbone")));
-		player_B = ((GameObject)(GameObject.Find("Boxer_Tom")));
-		leftGloveTom = ((GameObject)(GameObject.Find("B_Glove_Left_Tom")));
-		rightGloveTom = ((GameObject)(GameObject.Find("B_Glove_Right_Tom")));
-		leftGloveMain = ((GameObject)(GameObject.Find("B_Glove_Left")));
-		rightGloveMain = ((GameObject)(GameObject.Find("B_Glove_Right")));
-		BscoreRecords = ((GameObject)(GameObject.Find("BscoreRecords")));
-		dust = ((GameObject)(GameObject.Find("Dust Storm")));
-		dustImpactHarry = ((GameObject)(GameObject.Find("DustImpact")));
+		mainHeadTarget = GameObject.Find("B_Head");
+		opponentHeadTarget = GameObject.Find("B_Head_Tom");
+		stomachTom = GameObject.Find("B_Stomach_Tom");
+		tomClothes = GameObject.Find("BadguyRootbone");
+		player_B = GameObject.Find("Boxer_Tom");
+		leftGloveTom = GameObject.Find("B_Glove_Left_Tom");
+		rightGloveTom = GameObject.Find("B_Glove_Right_Tom");
+		leftGloveMain = GameObject.Find("B_Glove_Left");
+		rightGloveMain = GameObject.Find("B_Glove_Right");
+		BscoreRecords = GameObject.Find("BscoreRecords");
+		dust = GameObject.Find("Dust Storm");
+		dustImpactHarry = GameObject.Find("DustImpact");
 		}
 	public virtual  void  OnTriggerEnter ( Collider  collider  ){
 		// All three hit colliders are switched off on every trigger entry, so at most one hit is

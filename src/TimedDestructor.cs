@@ -9,6 +9,6 @@ public class TimedDestructor : MonoBehaviour
 	/// </summary>
 	public virtual void Main()
 	{
-		UnityEngine.Object.Destroy(((Component)this).gameObject, 1.5f);
+		UnityEngine.Object.Destroy(gameObject, 1.5f);
 	}
 }

@@ -38,7 +38,7 @@ public class TomIntro : MonoBehaviour
 		if (!(Time.time <= idleTime_Fight))
 		{
 			currentAnimationClip = animationClip[introClips];
-			aniObject.animation.Play(((UnityEngine.Object)currentAnimationClip).name);
+			aniObject.animation.Play(currentAnimationClip.name);
 			if (introClips < 3)
 			{
 				introClips++;
@@ -52,7 +52,7 @@ public class TomIntro : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator IntroExtraTasks()
 	{
-		yield return (object)new WaitForSeconds(2);
+		yield return new WaitForSeconds(2);
 		Application.LoadLevel("MainLevel");
 	}
 

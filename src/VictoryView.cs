@@ -17,7 +17,7 @@ public class VictoryView : MonoBehaviour
 	public virtual void Update()
 	{
 		boutCamera = GameObject.Find("Camera BoutView");
-		((Transform)boutCamera.transform).position = ((Component)targetPos).transform.position;
+		boutCamera.transform.position = targetPos.transform.position;
 	}
 
 	public virtual void Main()
