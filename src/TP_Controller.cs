@@ -148,7 +148,7 @@ public class TP_Controller : MonoBehaviour
 		getupAttempts = false;
 		numGu = 0;
 		key = false;
-		((ParticleEmitter)dust.particleEmitter).emit = false;
+		dust.particleEmitter.emit = false;
 	}
 
 	/// <summary>
@@ -205,7 +205,7 @@ public class TP_Controller : MonoBehaviour
 					handleMainActionInput = true;
 					((Behaviour)GameObject.Find("CameraMainPlayerDown").GetComponent(typeof(Camera))).enabled = false;
 					((Behaviour)GameObject.Find("Camera BoutView").GetComponent(typeof(Camera))).enabled = true;
-					((ParticleEmitter)dust.particleEmitter).emit = false;
+					dust.particleEmitter.emit = false;
 					KevinBox.SendMessage("CharacterControl");
 					getupAttempts = false;
 					mainRecoverOne = false;
@@ -246,7 +246,7 @@ public class TP_Controller : MonoBehaviour
 				BoxerTom.animation.Stop();
 				((Behaviour)victoryCam.GetComponent(typeof(Camera))).enabled = true;
 				TP_Animator.Instance.Victory();
-				((ParticleEmitter)dust.particleEmitter).emit = true;
+				dust.particleEmitter.emit = true;
 				BoxerTom.animation.Play("OnCanvas");
 				victoryAudio = GameObject.Find("VictoryMain");
 				victoryAudio.audio.PlayDelayed(1);
@@ -261,13 +261,12 @@ public class TP_Controller : MonoBehaviour
 	/// </summary>
 	public virtual void RightJabTPA()
 	{
-		bool isSet = true;
 		if (anyKey)
 		{
 			return;
 		}
 		((GameManager)controlCenter.GetComponent(typeof(GameManager))).whichKey = 1;
-		((GameManager)controlCenter.GetComponent(typeof(GameManager))).anyKey = isSet;
+		((GameManager)controlCenter.GetComponent(typeof(GameManager))).anyKey = true;
 		// When the opponent has not missed, the jab meets a low block and a penalty is sent;
 		// otherwise the opponent is frozen in place.
 		if (!tomMissed)
@@ -287,13 +286,12 @@ public class TP_Controller : MonoBehaviour
 
 	public virtual void LeftJabTPA()
 	{
-		bool isSet = true;
 		if (anyKey)
 		{
 			return;
 		}
 		((GameManager)controlCenter.GetComponent(typeof(GameManager))).whichKey = 2;
-		((GameManager)controlCenter.GetComponent(typeof(GameManager))).anyKey = isSet;
+		((GameManager)controlCenter.GetComponent(typeof(GameManager))).anyKey = true;
 		if (!tomMissed)
 		{
 			Enemy_Animator.Instance.EnemyBlockDown();
@@ -309,17 +307,16 @@ public class TP_Controller : MonoBehaviour
 
 	public virtual void UpPunchLeftTPA()
 	{
-		bool isSet = true;
 		if (anyKey)
 		{
 			return;
 		}
 		((GameManager)controlCenter.GetComponent(typeof(GameManager))).whichKey = 3;
-		((GameManager)controlCenter.GetComponent(typeof(GameManager))).anyKey = isSet;
+		((GameManager)controlCenter.GetComponent(typeof(GameManager))).anyKey = true;
 		// For uppercuts, an opponent in punchState counters with a jab instead of blocking high.
 		if (!tomMissed)
 		{
-			if (punchState == isSet)
+			if (punchState)
 			{
 				Enemy_Animator.Instance.EnemyJabRightLeft();
 			}
@@ -340,16 +337,15 @@ public class TP_Controller : MonoBehaviour
 
 	public virtual void UpPunchRightTPA()
 	{
-		bool isSet = true;
 		if (anyKey)
 		{
 			return;
 		}
 		((GameManager)controlCenter.GetComponent(typeof(GameManager))).whichKey = 4;
-		((GameManager)controlCenter.GetComponent(typeof(GameManager))).anyKey = isSet;
+		((GameManager)controlCenter.GetComponent(typeof(GameManager))).anyKey = true;
 		if (!tomMissed)
 		{
-			if (punchState == isSet)
+			if (punchState)
 			{
 				Enemy_Animator.Instance.EnemyJabRightLeft();
 			}
@@ -370,56 +366,52 @@ public class TP_Controller : MonoBehaviour
 
 	public virtual void DodgeLeftTPA()
 	{
-		bool isSet = true;
 		if (anyKey)
 		{
 			return;
 		}
 		((GameManager)controlCenter.GetComponent(typeof(GameManager))).whichKey = 5;
-		((GameManager)controlCenter.GetComponent(typeof(GameManager))).anyKey = isSet;
+		((GameManager)controlCenter.GetComponent(typeof(GameManager))).anyKey = true;
 		TP_Animator.Instance.DodgeLeft();
 		// Dodging and blocking low expose the opponent's head target again, unlike the punches and
 		// the high block.
-		headTargetTom.collider.enabled = isSet;
+		headTargetTom.collider.enabled = true;
 	}
 
 	public virtual void DodgeRightTPA()
 	{
-		bool isSet = true;
 		if (anyKey)
 		{
 			return;
 		}
 		((GameManager)controlCenter.GetComponent(typeof(GameManager))).whichKey = 6;
-		((GameManager)controlCenter.GetComponent(typeof(GameManager))).anyKey = isSet;
+		((GameManager)controlCenter.GetComponent(typeof(GameManager))).anyKey = true;
 		TP_Animator.Instance.DodgeRight();
-		headTargetTom.collider.enabled = isSet;
+		headTargetTom.collider.enabled = true;
 	}
 
 	public virtual void BlockUpTPA()
 	{
-		bool isSet = true;
 		if (anyKey)
 		{
 			return;
 		}
 		((GameManager)controlCenter.GetComponent(typeof(GameManager))).whichKey = 7;
-		((GameManager)controlCenter.GetComponent(typeof(GameManager))).anyKey = isSet;
+		((GameManager)controlCenter.GetComponent(typeof(GameManager))).anyKey = true;
 		TP_Animator.Instance.BlockUpIdle();
 		headTargetTom.collider.enabled = false;
 	}
 
 	public virtual void BlockDownTPA()
 	{
-		bool isSet = true;
 		if (anyKey)
 		{
 			return;
 		}
 		((GameManager)controlCenter.GetComponent(typeof(GameManager))).whichKey = 8;
-		((GameManager)controlCenter.GetComponent(typeof(GameManager))).anyKey = isSet;
+		((GameManager)controlCenter.GetComponent(typeof(GameManager))).anyKey = true;
 		TP_Animator.Instance.BlockDown();
-		headTargetTom.collider.enabled = isSet;
+		headTargetTom.collider.enabled = true;
 	}
 
 	/// <summary>
@@ -428,16 +420,15 @@ public class TP_Controller : MonoBehaviour
 	/// </summary>
 	public virtual void GetUpMain()
 	{
-		bool isSet = true;
 		if (winner)
 		{
 			return;
 		}
-		getupAttempts = isSet;
+		getupAttempts = true;
 		if (numGu > 0)
 		{
-			mainRecoverOne = isSet;
-			mainRecoverTwo = isSet;
+			mainRecoverOne = true;
+			mainRecoverTwo = true;
 		}
 	}
 
@@ -457,18 +448,18 @@ public class TP_Controller : MonoBehaviour
 		BoxerTom.animation.Play("OnCanvas");
 		BoxerTom.animation.Stop();
 		TP_Animator.Instance.Victory();
-		((ParticleEmitter)dust.particleEmitter).emit = true;
+		dust.particleEmitter.emit = true;
 		BoxerTom.animation.Play("OnCanvas");
 		victoryAudio = GameObject.Find("VictoryMain");
 		victoryAudio.audio.PlayDelayed(1);
 		((MenuManager)controlCenter.GetComponent(typeof(MenuManager))).roundStartFlag = false;
-		yield return (object)new WaitForSeconds(3);
+		yield return new WaitForSeconds(3);
 		// Opponent index 0 plays the game intro first and waits 2 more seconds before the intro
 		// clips; other opponents go straight to the clips.
 		if (currentOpponent == 0)
 		{
 			GameObject.Find("IntroSequence").SendMessage("RunGameIntro");
-			yield return (object)new WaitForSeconds(2);
+			yield return new WaitForSeconds(2);
 		}
 		GameObject.Find("IntroSequence").SendMessage("RunIntroClips");
 	}

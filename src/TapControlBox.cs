@@ -106,7 +106,7 @@ public class TapControlBox : MonoBehaviour
 
 	public virtual void OnEndGame()
 	{
-		((Behaviour)this).enabled = false;
+		enabled = false;
 	}
 
 	/// <summary>
@@ -121,7 +121,6 @@ public class TapControlBox : MonoBehaviour
 			return;
 		}
 		controlFrame = Time.frameCount;
-		bool isSet = true;
 		int touchCount = Input.touchCount;
 		Touch touch = default(Touch);
 		if (touchCount == 1 && state == BoxingControlState.MovingCharacter)
@@ -133,9 +132,9 @@ public class TapControlBox : MonoBehaviour
 		// frame.
 		if (countComplete && roundStartFlag && !winner && !(Time.time <= fightDelay))
 		{
-			if (((GUIElement)buttons[0]).HitTest(touch.position) || Input.GetKeyDown("t"))
+			if (buttons[0].HitTest(touch.position) || Input.GetKeyDown("t"))
 			{
-				((Component)this).audio.Play();
+				audio.Play();
 				// With no hearts left, the click sound still plays but punches are suppressed;
 				// blocks and dodges still work.
 				if (!noHearts)
@@ -143,50 +142,50 @@ public class TapControlBox : MonoBehaviour
 					TP_Controller.Instance.UpPunchLeftTPA();
 				}
 			}
-			else if (((GUIElement)buttons[1]).HitTest(touch.position) || Input.GetKeyDown("g"))
+			else if (buttons[1].HitTest(touch.position) || Input.GetKeyDown("g"))
 			{
-				((Component)this).audio.Play();
+				audio.Play();
 				if (!noHearts)
 				{
 					TP_Controller.Instance.LeftJabTPA();
 				}
 			}
-			else if (((GUIElement)buttons[2]).HitTest(touch.position) || Input.GetKeyDown("y"))
+			else if (buttons[2].HitTest(touch.position) || Input.GetKeyDown("y"))
 			{
-				((Component)this).audio.Play();
+				audio.Play();
 				if (!noHearts)
 				{
 					TP_Controller.Instance.UpPunchRightTPA();
 				}
 			}
-			else if (((GUIElement)buttons[3]).HitTest(touch.position) || Input.GetKeyDown("h"))
+			else if (buttons[3].HitTest(touch.position) || Input.GetKeyDown("h"))
 			{
-				((Component)this).audio.Play();
+				audio.Play();
 				if (!noHearts)
 				{
 					TP_Controller.Instance.RightJabTPA();
 				}
 			}
-			else if (((GUIElement)buttons[4]).HitTest(touch.position) || Input.GetKeyDown("up"))
+			else if (buttons[4].HitTest(touch.position) || Input.GetKeyDown("up"))
 			{
-				((Component)this).audio.Play();
+				audio.Play();
 				headTarget.collider.enabled = false;
 				TP_Controller.Instance.BlockUpTPA();
 			}
-			else if (((GUIElement)buttons[5]).HitTest(touch.position) || Input.GetKeyDown("down"))
+			else if (buttons[5].HitTest(touch.position) || Input.GetKeyDown("down"))
 			{
-				((Component)this).audio.Play();
-				headTarget.collider.enabled = isSet;
+				audio.Play();
+				headTarget.collider.enabled = true;
 				TP_Controller.Instance.BlockDownTPA();
 			}
-			else if (((GUIElement)buttons[6]).HitTest(touch.position) || Input.GetKeyDown("right"))
+			else if (buttons[6].HitTest(touch.position) || Input.GetKeyDown("right"))
 			{
-				((Component)this).audio.Play();
+				audio.Play();
 				TP_Controller.Instance.DodgeRightTPA();
 			}
-			else if (((GUIElement)buttons[7]).HitTest(touch.position) || Input.GetKeyDown("left"))
+			else if (buttons[7].HitTest(touch.position) || Input.GetKeyDown("left"))
 			{
-				((Component)this).audio.Play();
+				audio.Play();
 				TP_Controller.Instance.DodgeLeftTPA();
 			}
 			else
@@ -197,25 +196,25 @@ public class TapControlBox : MonoBehaviour
 		}
 		// Getup, quit, save, load and start are outside the round gate; save, load and start work
 		// only after the intro and between rounds.
-		if (((GUIElement)buttons[9]).HitTest(touch.position) || Input.GetKeyDown("f10"))
+		if (buttons[9].HitTest(touch.position) || Input.GetKeyDown("f10"))
 		{
-			TP_Controller.Instance.numGu = TP_Controller.Instance.numGu + 1;
+			TP_Controller.Instance.numGu++;
 		}
-		if (((GUIElement)buttons[10]).HitTest(touch.position) || Input.GetKeyDown("f4"))
+		if (buttons[10].HitTest(touch.position) || Input.GetKeyDown("f4"))
 		{
 			controlCenter.SendMessage("QuitButton");
 		}
 		if (introDone && !roundInProgress)
 		{
-			if (((GUIElement)buttons[11]).HitTest(touch.position) || Input.GetKeyDown("f3"))
+			if (buttons[11].HitTest(touch.position) || Input.GetKeyDown("f3"))
 			{
 				controlCenter.SendMessage("SaveButton");
 			}
-			if (((GUIElement)buttons[12]).HitTest(touch.position) || Input.GetKeyDown("f2"))
+			if (buttons[12].HitTest(touch.position) || Input.GetKeyDown("f2"))
 			{
 				controlCenter.SendMessage("LoadButton");
 			}
-			if (((GUIElement)buttons[13]).HitTest(touch.position) || Input.GetKeyDown("f1"))
+			if (buttons[13].HitTest(touch.position) || Input.GetKeyDown("f1"))
 			{
 				controlCenter.SendMessage("StartButton");
 			}
