@@ -152,9 +152,9 @@ public class Enemy_Animator : UnityEngine.MonoBehaviour
         this.stomachTarget = UnityEngine.GameObject.Find("B_Stomach_Tom");
         this.clockGroup = UnityEngine.GameObject.Find("Clock Group");
         // Falls back to this object when no animation object was assigned.
-        if ((UnityEngine.Object)this.aniObject == (UnityEngine.Object)null)
+        if (this.aniObject == null)
         {
-            this.aniObject = ((UnityEngine.Component)this).gameObject;
+            this.aniObject = this.gameObject;
         }
     }
     
@@ -172,7 +172,6 @@ public class Enemy_Animator : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void Update()
     {
-        bool isTrue = true;
         Enemy_Animator.Instance = this;
         this.BoxerTom = UnityEngine.GameObject.Find("Boxer_Tom");
         this.stomachTarget = UnityEngine.GameObject.Find("B_Stomach_Tom");
@@ -192,7 +191,7 @@ public class Enemy_Animator : UnityEngine.MonoBehaviour
         this.DetermineCurrentstate();
         // States are only advanced once the round has started. Before that the stance is still
         // refreshed by DetermineCurrentstate.
-        if (this.roundStartFlag == isTrue)
+        if (this.roundStartFlag == true)
         {
             this.ProcessCurrentState();
         }
@@ -204,8 +203,7 @@ public class Enemy_Animator : UnityEngine.MonoBehaviour
         // their handler moves them back to idle.
         if (Enemy_Animator.Instance.State == Enemy_Animator.CharacterState.IdleEnemy || Enemy_Animator.Instance.State == Enemy_Animator.CharacterState.EnemyBlockUpIdle)
         {
-            Enemy_Animator.Direction direction = this.MoveDirection;
-            switch (direction)
+            switch (this.MoveDirection)
             {
                 case Enemy_Animator.Direction.Stationary:
                 {
@@ -227,8 +225,7 @@ public class Enemy_Animator : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void ProcessCurrentState()
     {
-        Enemy_Animator.CharacterState currentState = this.State;
-        switch (currentState)
+        switch (this.State)
         {
             case Enemy_Animator.CharacterState.IdleEnemy:
             {
@@ -370,10 +367,10 @@ public class Enemy_Animator : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void GoToIdle()
     {
-        if (!((UnityEngine.Component)this).animation.isPlaying)
+        if (!this.animation.isPlaying)
         {
-            ((UnityEngine.Component)this).animation["Idle"].speed = 0.5f;
-            ((UnityEngine.Component)this).animation.Play("Idle");
+            this.animation["Idle"].speed = 0.5f;
+            this.animation.Play("Idle");
             this.State = Enemy_Animator.CharacterState.IdleEnemy;
         }
     }
@@ -384,10 +381,10 @@ public class Enemy_Animator : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void IdleEnemy()
     {
-        if (!((UnityEngine.Component)this).animation.isPlaying)
+        if (!this.animation.isPlaying)
         {
-            ((UnityEngine.Component)this).animation["Idle"].speed = 0.4f;
-            ((UnityEngine.Component)this).animation.Play("Idle");
+            this.animation["Idle"].speed = 0.4f;
+            this.animation.Play("Idle");
             this.State = Enemy_Animator.CharacterState.IdleEnemy;
             this.opponentHeadTarget.collider.enabled = true;
             this.stomachTarget.collider.enabled = true;
@@ -397,10 +394,10 @@ public class Enemy_Animator : UnityEngine.MonoBehaviour
     
     public virtual void BlockingEnemyUpIdle()
     {
-        if (!((UnityEngine.Component)this).animation.isPlaying)
+        if (!this.animation.isPlaying)
         {
             this.State = Enemy_Animator.CharacterState.EnemyBlockUpIdle;
-            ((UnityEngine.Component)this).animation.Play("BlockUpIdleO");
+            this.animation.Play("BlockUpIdleO");
         }
     }
     
@@ -411,7 +408,7 @@ public class Enemy_Animator : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void Punch_5()
     {
-        if (!((UnityEngine.Component)this).animation.isPlaying)
+        if (!this.animation.isPlaying)
         {
             this.State = Enemy_Animator.CharacterState.IdleEnemy;
             this.throwPunch = true;
@@ -422,7 +419,7 @@ public class Enemy_Animator : UnityEngine.MonoBehaviour
     
     public virtual void Punch_6()
     {
-        if (!((UnityEngine.Component)this).animation.isPlaying)
+        if (!this.animation.isPlaying)
         {
             this.State = Enemy_Animator.CharacterState.IdleEnemy;
             this.throwPunch = true;
@@ -433,7 +430,7 @@ public class Enemy_Animator : UnityEngine.MonoBehaviour
     
     public virtual void Punch_7()
     {
-        if (!((UnityEngine.Component)this).animation.isPlaying)
+        if (!this.animation.isPlaying)
         {
             this.State = Enemy_Animator.CharacterState.IdleEnemy;
             this.throwPunch = true;
@@ -444,7 +441,7 @@ public class Enemy_Animator : UnityEngine.MonoBehaviour
     
     public virtual void Punch_8()
     {
-        if (!((UnityEngine.Component)this).animation.isPlaying)
+        if (!this.animation.isPlaying)
         {
             this.State = Enemy_Animator.CharacterState.IdleEnemy;
             this.throwPunch = true;
@@ -455,7 +452,7 @@ public class Enemy_Animator : UnityEngine.MonoBehaviour
     
     public virtual void Punch_9()
     {
-        if (!((UnityEngine.Component)this).animation.isPlaying)
+        if (!this.animation.isPlaying)
         {
             this.State = Enemy_Animator.CharacterState.IdleEnemy;
             this.throwPunch = true;
@@ -466,7 +463,7 @@ public class Enemy_Animator : UnityEngine.MonoBehaviour
     
     public virtual void SpecialMove_10()
     {
-        if (!((UnityEngine.Component)this).animation.isPlaying)
+        if (!this.animation.isPlaying)
         {
             this.State = Enemy_Animator.CharacterState.IdleEnemy;
             this.throwPunch = true;
@@ -477,7 +474,7 @@ public class Enemy_Animator : UnityEngine.MonoBehaviour
     
     public virtual void Punch_11()
     {
-        if (!((UnityEngine.Component)this).animation.isPlaying)
+        if (!this.animation.isPlaying)
         {
             this.State = Enemy_Animator.CharacterState.IdleEnemy;
             this.throwPunch = true;
@@ -488,7 +485,7 @@ public class Enemy_Animator : UnityEngine.MonoBehaviour
     
     public virtual void Punch_12()
     {
-        if (!((UnityEngine.Component)this).animation.isPlaying)
+        if (!this.animation.isPlaying)
         {
             this.State = Enemy_Animator.CharacterState.IdleEnemy;
             this.throwPunch = true;
@@ -499,7 +496,7 @@ public class Enemy_Animator : UnityEngine.MonoBehaviour
     
     public virtual void Punch_13()
     {
-        if (!((UnityEngine.Component)this).animation.isPlaying)
+        if (!this.animation.isPlaying)
         {
             this.State = Enemy_Animator.CharacterState.IdleEnemy;
             this.throwPunch = true;
@@ -514,7 +511,7 @@ public class Enemy_Animator : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void Punch_14()
     {
-        if (!((UnityEngine.Component)this).animation.isPlaying)
+        if (!this.animation.isPlaying)
         {
             this.State = Enemy_Animator.CharacterState.IdleEnemy;
         }
@@ -522,7 +519,7 @@ public class Enemy_Animator : UnityEngine.MonoBehaviour
     
     public virtual void Punch_15()
     {
-        if (!((UnityEngine.Component)this).animation.isPlaying)
+        if (!this.animation.isPlaying)
         {
             this.State = Enemy_Animator.CharacterState.IdleEnemy;
         }
@@ -530,7 +527,7 @@ public class Enemy_Animator : UnityEngine.MonoBehaviour
     
     public virtual void EnemyJabLeft()
     {
-        if (!((UnityEngine.Component)this).animation.isPlaying)
+        if (!this.animation.isPlaying)
         {
             this.State = Enemy_Animator.CharacterState.IdleEnemy;
             this.throwPunch = true;
@@ -541,7 +538,7 @@ public class Enemy_Animator : UnityEngine.MonoBehaviour
     
     public virtual void EnemyJabRight()
     {
-        if (!((UnityEngine.Component)this).animation.isPlaying)
+        if (!this.animation.isPlaying)
         {
             this.State = Enemy_Animator.CharacterState.IdleEnemy;
             this.throwPunch = true;
@@ -552,7 +549,7 @@ public class Enemy_Animator : UnityEngine.MonoBehaviour
     
     public virtual void EnemyJabRightLeft()
     {
-        if (!((UnityEngine.Component)this).animation.isPlaying)
+        if (!this.animation.isPlaying)
         {
             this.State = Enemy_Animator.CharacterState.IdleEnemy;
             this.throwPunch = true;
@@ -563,7 +560,7 @@ public class Enemy_Animator : UnityEngine.MonoBehaviour
     
     public virtual void EnemyJabSuperLeft()
     {
-        if (!((UnityEngine.Component)this).animation.isPlaying)
+        if (!this.animation.isPlaying)
         {
             this.State = Enemy_Animator.CharacterState.IdleEnemy;
             this.throwPunch = true;
@@ -574,7 +571,7 @@ public class Enemy_Animator : UnityEngine.MonoBehaviour
     
     public virtual void EnemyKdLeft()
     {
-        if (!((UnityEngine.Component)this).animation.isPlaying)
+        if (!this.animation.isPlaying)
         {
             // Stay down and replay this check until the knockdown total passes maxKds or the clock
             // count reaches kdCountMax. Only then, and only if no winner is set, move to the final
@@ -595,7 +592,7 @@ public class Enemy_Animator : UnityEngine.MonoBehaviour
     
     public virtual void EnemyKdRight()
     {
-        if (!((UnityEngine.Component)this).animation.isPlaying)
+        if (!this.animation.isPlaying)
         {
             // Same stay-down rule as the left knockdown. This branch also starts the canvas
             // animation and stops the knockdown sound when moving to the final knockout.
@@ -608,8 +605,8 @@ public class Enemy_Animator : UnityEngine.MonoBehaviour
                 if (!this.winner)
                 {
                     this.State = Enemy_Animator.CharacterState.EnemyKoFinal;
-                    ((UnityEngine.Component)this).animation.Play("OnCanvas");
-                    ((UnityEngine.Component)this).audio.Stop();
+                    this.animation.Play("OnCanvas");
+                    this.audio.Stop();
                 }
             }
         }
@@ -617,13 +614,13 @@ public class Enemy_Animator : UnityEngine.MonoBehaviour
     
     public virtual void EnemyKoFinal()
     {
-        if (!((UnityEngine.Component)this).animation.isPlaying)
+        if (!this.animation.isPlaying)
         {
             // The get-up clip starts at 40 percent of its length to skip its opening frames.
             // EnemyGettingUp1 then returns to idle through GoToIdle once the clip ends.
             this.State = Enemy_Animator.CharacterState.EnemyGettingUp1;
-            ((UnityEngine.Component)this).animation["GetUp1PartOne"].normalizedTime = 0.4f;
-            ((UnityEngine.Component)this).animation.Play("GetUp1PartOne");
+            this.animation["GetUp1PartOne"].normalizedTime = 0.4f;
+            this.animation.Play("GetUp1PartOne");
         }
     }
     
@@ -632,14 +629,14 @@ public class Enemy_Animator : UnityEngine.MonoBehaviour
         // The head collider goes off at once, even while the hit animation plays, so one punch
         // cannot register twice. IdleEnemy turns it back on.
         this.opponentHeadTarget.collider.enabled = false;
-        if (!((UnityEngine.Component)this).animation.isPlaying)
+        if (!this.animation.isPlaying)
         {
             // A score of exactly 15 plays the stun animation in place of the knockdown check, so
             // no knockdown is counted on that frame.
             if (this.KdScorecardMain == 15)
             {
                 this.State = Enemy_Animator.CharacterState.EnemyStunned;
-                ((UnityEngine.Component)this).animation.Play("Stunned");
+                this.animation.Play("Stunned");
             }
             else
             {
@@ -653,8 +650,8 @@ public class Enemy_Animator : UnityEngine.MonoBehaviour
                     // Clearing countComplete on the clock starts a new count. knockdownOpponent
                     // stays true until IdleEnemy runs after an animation ends.
                     this.knockdownOpponent = true;
-                    ((UnityEngine.Component)this).animation.Play("KnockDownHead1");
-                    ((UnityEngine.Component)this).audio.Play();
+                    this.animation.Play("KnockDownHead1");
+                    this.audio.Play();
                     this.State = Enemy_Animator.CharacterState.EnemyKdRight;
                     // The count is capped at 3, so later knockdowns reuse the last threshold and
                     // the index never passes 3.
@@ -666,7 +663,7 @@ public class Enemy_Animator : UnityEngine.MonoBehaviour
                 else
                 {
                     this.State = Enemy_Animator.CharacterState.IdleEnemy;
-                    ((UnityEngine.Component)this).animation.Play("Idle");
+                    this.animation.Play("Idle");
                 }
             }
         }
@@ -675,12 +672,12 @@ public class Enemy_Animator : UnityEngine.MonoBehaviour
     public virtual void EnemyHitLeftHead()
     {
         this.opponentHeadTarget.collider.enabled = false;
-        if (!((UnityEngine.Component)this).animation.isPlaying)
+        if (!this.animation.isPlaying)
         {
             if (this.KdScorecardMain == 15)
             {
                 this.State = Enemy_Animator.CharacterState.EnemyStunned;
-                ((UnityEngine.Component)this).animation.Play("Stunned");
+                this.animation.Play("Stunned");
             }
             else
             {
@@ -690,8 +687,8 @@ public class Enemy_Animator : UnityEngine.MonoBehaviour
                 {
                     ((ClockThreeMinutes)this.clockGroup.GetComponent(typeof(ClockThreeMinutes))).countComplete = false;
                     this.knockdownOpponent = true;
-                    ((UnityEngine.Component)this).animation.Play("KnockDownHead1");
-                    ((UnityEngine.Component)this).audio.Play();
+                    this.animation.Play("KnockDownHead1");
+                    this.audio.Play();
                     this.State = Enemy_Animator.CharacterState.EnemyKdRight;
                     if (this.knockOpponentCount < 3)
                     {
@@ -701,7 +698,7 @@ public class Enemy_Animator : UnityEngine.MonoBehaviour
                 else
                 {
                     this.State = Enemy_Animator.CharacterState.IdleEnemy;
-                    ((UnityEngine.Component)this).animation.Play("Idle");
+                    this.animation.Play("Idle");
                 }
             }
         }
@@ -719,7 +716,7 @@ public class Enemy_Animator : UnityEngine.MonoBehaviour
         // the targets back on.
         this.stomachTarget.collider.enabled = false;
         this.mainHeadTarget.collider.enabled = false;
-        ((UnityEngine.Component)this).animation.Play("HitRightHead");
+        this.animation.Play("HitRightHead");
     }
     
     public virtual void EnemyRightHitHead()
@@ -727,7 +724,7 @@ public class Enemy_Animator : UnityEngine.MonoBehaviour
         this.State = Enemy_Animator.CharacterState.EnemyHitRightHead;
         this.stomachTarget.collider.enabled = false;
         this.mainHeadTarget.collider.enabled = false;
-        ((UnityEngine.Component)this).animation.Play("HitLeftHead");
+        this.animation.Play("HitLeftHead");
     }
     
     public virtual void EnemyRightHitBody()
@@ -735,7 +732,7 @@ public class Enemy_Animator : UnityEngine.MonoBehaviour
         this.State = Enemy_Animator.CharacterState.EnemyHitRightBody;
         this.opponentHeadTarget.collider.enabled = false;
         this.mainHeadTarget.collider.enabled = false;
-        ((UnityEngine.Component)this).animation.Play("HitLeftBody");
+        this.animation.Play("HitLeftBody");
     }
     
     public virtual void EnemyLeftHitBody()
@@ -743,7 +740,7 @@ public class Enemy_Animator : UnityEngine.MonoBehaviour
         this.opponentHeadTarget.collider.enabled = false;
         this.State = Enemy_Animator.CharacterState.EnemyHitLeftBody;
         this.mainHeadTarget.collider.enabled = false;
-        ((UnityEngine.Component)this).animation.Play("HitRightBodyNew");
+        this.animation.Play("HitRightBodyNew");
     }
     
     /// <summary>
@@ -753,7 +750,7 @@ public class Enemy_Animator : UnityEngine.MonoBehaviour
     {
         this.State = Enemy_Animator.CharacterState.EnemyBlockUpIdle;
         this.mainHeadTarget.collider.enabled = false;
-        ((UnityEngine.Component)this).animation.Play("blockUpO");
+        this.animation.Play("blockUpO");
         this.MoveDirection = Enemy_Animator.Direction.Blocking;
     }
     
@@ -766,11 +763,11 @@ public class Enemy_Animator : UnityEngine.MonoBehaviour
         if (this.State == Enemy_Animator.CharacterState.EnemyBlockUpIdle)
         {
             this.mainHeadTarget.collider.enabled = false;
-            ((UnityEngine.Component)this).animation.Play("BlockUpIdleO");
+            this.animation.Play("BlockUpIdleO");
         }
         else
         {
-            ((UnityEngine.Component)this).animation.Play("blockUpO");
+            this.animation.Play("blockUpO");
             this.mainHeadTarget.collider.enabled = false;
             this.MoveDirection = Enemy_Animator.Direction.Blocking;
             this.State = Enemy_Animator.CharacterState.EnemyBlockUpIdle;
@@ -784,7 +781,7 @@ public class Enemy_Animator : UnityEngine.MonoBehaviour
     {
         this.State = Enemy_Animator.CharacterState.EnemyBlockDown;
         this.mainHeadTarget.collider.enabled = false;
-        ((UnityEngine.Component)this).animation.Play("Blocklow");
+        this.animation.Play("Blocklow");
         this.MoveDirection = Enemy_Animator.Direction.Stationary;
     }
     
@@ -794,8 +791,8 @@ public class Enemy_Animator : UnityEngine.MonoBehaviour
     public virtual void EnemyVictory()
     {
         this.State = Enemy_Animator.CharacterState.EnemyVictoryWIN;
-        ((UnityEngine.Component)this).animation["Victory"].speed = 2f;
-        ((UnityEngine.Component)this).animation.Play("Victory");
+        this.animation["Victory"].speed = 2f;
+        this.animation.Play("Victory");
     }
     
     public virtual void EnemyTaunt1()
@@ -809,13 +806,12 @@ public class Enemy_Animator : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void ValidateHit()
     {
-        bool isTrue = true;
-        if (this.throwPunch == isTrue)
+        if (this.throwPunch == true)
         {
             // A punch that landed or hit the main block clears both flags on the scorekeeper.
             // Otherwise it is reported as missed. Either way throwPunch is reset, so each punch is
             // judged only once.
-            if (this.punchLanded == isTrue || this.hitMainBlock == isTrue)
+            if (this.punchLanded == true || this.hitMainBlock == true)
             {
                 ((HitOpponent)this.BscoreRecords.GetComponent(typeof(HitOpponent))).punchLanded = false;
                 ((HitOpponent)this.BscoreRecords.GetComponent(typeof(HitOpponent))).missed = false;
