@@ -105,7 +105,6 @@ public void Awake () {
 }   
 // Update is called once per frame
 public void Update () {
-		bool t_flag = true;
 		BoxerTom = GameObject.Find("Boxer_Tom");
 		menuMode = (controlCenter.GetComponent(typeof(MenuManager)) as MenuManager).menuMode;
 		currentOpponent = (controlCenter.GetComponent(typeof(GameManager)) as GameManager).currentOpponent;
@@ -142,7 +141,7 @@ public void Update () {
 			}
 		}
 		GameObject.Find("BscoreRecords").SendMessage("EnergyBarsUpdate");
-		if(roundStartFlag==t_flag){
+		if(roundStartFlag==true){
 			BoxerHarry.animation.enabled = true;
 			BoxerTom.animation.enabled = true;
 		if(whichRound<3)
@@ -153,7 +152,7 @@ public void Update () {
 				EnergyAndScores();// <--See below
 			}
 				
-			if(knockdownOpponent == t_flag || knockdownMain == t_flag)
+			if(knockdownOpponent == true || knockdownMain == true)
 				if(countComplete == false){
 				buttonOnFlag=true;
 				downUp=true;
@@ -192,7 +191,7 @@ public void Update () {
 					(GameObject.Find("CameraIntroOpponent").GetComponent(typeof(Camera)) as Camera).enabled = false;
 				// The clock only ticks once per second of game time and only while no ten-count is
 				// running (countComplete true), so knockdowns pause the round.
-				if(Time.time > nextFire && countComplete == t_flag){ 
+				if(Time.time > nextFire && countComplete == true){ 
 					nextFire = Time.time + 1; // <-- countdown
 					threeMinuteCount+=1;
 					// Remaining seconds, e.g. 180 - 45 = 135 after 45 ticks.
@@ -274,22 +273,21 @@ public void ResetThreeMinClock(){
 
 //***************************************************************************************************************
 public void CountOfTen(){
-	bool t_flag = true;
 	PlayButtonsOff();
 	if(Time.time > refTime_Count){
 		// && binds tighter than ||, so an opponent knockdown is counted even in menu mode; only
 		// Harry's knockdown checks menuMode.
-		if(knockdownOpponent == t_flag || knockdownMain == t_flag && menuMode == false)
+		if(knockdownOpponent == true || knockdownMain == true && menuMode == false)
 			if(whichRound<3)
 			{
-			if(knockdownOpponent == t_flag){
+			if(knockdownOpponent == true){
 				BoxerHarry.animation.Stop();
 				controlButtons[9].guiTexture.enabled=false;
 				(GameObject.Find("CameraOpponentDown").GetComponent(typeof(Camera)) as Camera).enabled = true;
 				(GameObject.Find("CameraMainPlayerDown").GetComponent(typeof(Camera)) as Camera).enabled = false;
 				(GameObject.Find("Camera BoutView").GetComponent(typeof(Camera)) as Camera).enabled = false;				
 			}
-			else if(knockdownMain == t_flag){
+			else if(knockdownMain == true){
 				controlButtons[9].guiTexture.enabled=true;
 				controlButtons[9].guiTexture.pixelInset = new Rect(-Screen.width*38/80,Screen.height*7/80, scrW/5, scrH/6);
 				(GameObject.Find("CameraMainPlayerDown").GetComponent(typeof(Camera)) as Camera).enabled = true;
@@ -303,7 +301,7 @@ public void CountOfTen(){
 			// Harry's count only advances while he is off his feet and not in Idle or the
 			// mainRecoverTwo state; any of those ending the count drops to the else branch, which
 			// stands both boxers up and restores the bout camera.
-			if(count < kdCount && knockdownMain == t_flag && mainRecoverTwo == false && TP_Animator.Instance.TP_State != TP_Animator.CharacterState.Idle){
+			if(count < kdCount && knockdownMain == true && mainRecoverTwo == false && TP_Animator.Instance.TP_State != TP_Animator.CharacterState.Idle){
 				refCount[knockdownCount].guiTexture.enabled = false;
 				// count runs 0..9 here, so the modulo keeps the index within the ten refCount
 				// digits; the previous digit is hidden first so only one numeral shows.
@@ -312,7 +310,7 @@ public void CountOfTen(){
 				refCount[knockdownCount].guiTexture.pixelInset = new Rect(Screen.width*2/80,0, scrW/9, scrH/3);
 				count += 1;
 			}
-			else if(count < kdCount && knockdownOpponent == t_flag && Enemy_Animator.Instance.State != Enemy_Animator.CharacterState.EnemyGettingUp1){
+			else if(count < kdCount && knockdownOpponent == true && Enemy_Animator.Instance.State != Enemy_Animator.CharacterState.EnemyGettingUp1){
 				refCount[knockdownCount].guiTexture.enabled = false;
 				knockdownCount= count%10;
 				refCount[knockdownCount].guiTexture.enabled = true;			
@@ -347,7 +345,6 @@ public void CountOfTen(){
 }
 //********************************************************************
 public void DeclareWinner(){
-	bool t_flag = true;
 	(GameObject.Find("CameraOpponentDown").GetComponent(typeof(Camera)) as Camera).enabled = false;
 	(GameObject.Find("CameraMainPlayerDown").GetComponent(typeof(Camera)) as Camera).enabled = false;
 	ResetTextures();
@@ -356,7 +353,7 @@ public void DeclareWinner(){
 	winner=true;
 	// Pinning count at 10 stops CountOfTen from stepping the referee count any further.
 	count=10;
-	if(knockdownMain == t_flag && whichRound < 3){
+	if(knockdownMain == true && whichRound < 3){
 		BoxerHarry.animation.Play("OnCanvas_PA");
 		countComplete=true;
 		opponentWon = true;
@@ -441,7 +438,6 @@ public void DeclareWinner(){
 	}
 	
 	public void ResetTextures(){
-		bool t_flag = true;
 		for(int i = 0; i < 9; i++) controlButtons[i].guiTexture.enabled = false;
 		controlButtons[14].guiTexture.enabled=false;
 		for(int i=0; i < 21; i++){
@@ -457,7 +453,7 @@ public void DeclareWinner(){
 		for(int i=0; i < 3; i++) currentRound[i].guiTexture.enabled=false;
 		// Shows the round label only after the intro has finished; whichRound is 0..2, matching
 		// the three currentRound images.
-		if(whichRound < 3  && introDone == t_flag){currentRound[whichRound].guiTexture.enabled=true;
+		if(whichRound < 3  && introDone == true){currentRound[whichRound].guiTexture.enabled=true;
 		currentRound[whichRound].guiTexture.pixelInset = new Rect(-Screen.width*35/80,Screen.height*28/80, scrW/30, scrH/9);}
 		for(int i=0; i < 4; i++) winLose[i].guiTexture.enabled=false;
 	}

@@ -92,8 +92,6 @@ private bool roundInProgress;
 
     public void Update()
     {
-		bool loop;
-		loop = true;
 
         // Reassigned every frame, so the last instance to run Update becomes Instance.
         Instance = this;
@@ -115,7 +113,7 @@ private bool roundInProgress;
         enableScanEnemy = controlCenter.GetComponent<GameManager>().enableScanEnemy;
 
 
-            if (roundStartFlag == loop)
+            if (roundStartFlag == true)
             {
                 // While the player is knocked down, the delay is pushed 3 s ahead every frame. The
                 // opponent waits until 3 s after knockdownMain clears.
@@ -125,12 +123,12 @@ private bool roundInProgress;
                 }
                 
                //if block input fight button
-               if( Enemy_Animator.Instance.State == Enemy_Animator.CharacterState.IdleEnemy || Enemy_Animator.Instance.State == Enemy_Animator.CharacterState.EnemyBlockUpIdle && roundStartFlag == loop && menuMode == false )   //run fight idle check delay.
+               if( Enemy_Animator.Instance.State == Enemy_Animator.CharacterState.IdleEnemy || Enemy_Animator.Instance.State == Enemy_Animator.CharacterState.EnemyBlockUpIdle && roundStartFlag == true && menuMode == false )   //run fight idle check delay.
                 {
 
                     if (missed == false && menuMode == false && Time.time > fightDelay) 
 					{
-						if (introDone == loop && startOfRound == loop)
+						if (introDone == true && startOfRound == true)
 						{
 							HandleOpponentActionInput();
 							
@@ -144,7 +142,7 @@ private bool roundInProgress;
 
 
 					}
-                    else if (menuMode == false && missed == loop)
+                    else if (menuMode == false && missed == true)
                     {
                         headTarget.collider.enabled = true;
                         stomachTarget.collider.enabled = true;
@@ -167,8 +165,6 @@ private bool roundInProgress;
     /// </summary>
     public void HandleOpponentActionInput()
     {
-		bool loop;
-		loop = true;
 
 		// The dust emitters are switched off on every call. An object named "Dust Storm" must
 		// exist or the lookup fails.
@@ -183,17 +179,17 @@ private bool roundInProgress;
 			
 			// The int overload of Random.Range excludes its maximum, so this yields 0 to 34.
 			// Brain_0 needs at least 35 entries for every draw to index an existing move.
-			Opponent_Response = (int)Random.Range(0, 35);
+			Opponent_Response = Random.Range(0, 35);
 			
 			temp = (CharacterState)brainArray[0][Opponent_Response];
 			
 			
 			
-			Opponent_Response = (int)Random.Range(0, 35);
+			Opponent_Response = Random.Range(0, 35);
 
 
 
-      if( roundStartFlag == loop )
+      if( roundStartFlag == true )
       {
         // Only these states act. Any other drawn state leaves punchState and the animation
         // unchanged.

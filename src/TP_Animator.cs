@@ -103,7 +103,6 @@ public class TP_Animator : MonoBehaviour {
         // Components and references are read again every frame so the state machine sees the
         // latest clock, score and recovery values. The state is updated every frame, but
         // animations run only while roundStartFlag is true.
-        bool go = true;
 		BoxerTom = GameObject.Find("Boxer_Tom");
 		BoxerHarry = GameObject.Find("Boxer_Harry");
 		BscoreRecords = GameObject.Find("BscoreRecords");
@@ -130,7 +129,7 @@ public class TP_Animator : MonoBehaviour {
 		winner = clockGroup.GetComponent<ClockThreeMinutes>().winner;
 		
          DetermineMainCurrentstate();
-         if (roundStartFlag == go)
+         if (roundStartFlag == true)
              ProcessMainCurrentState();
 	
 	}
@@ -477,10 +476,9 @@ public virtual void HitRight()
 
 public virtual void MainStopOne()
 {
-    bool playing = true;
     // Plays the get-up forward when the boxer recovers and backwards (speed -1) otherwise, so the
     // boxer sinks back to the canvas.
-    if(mainRecoverOne == playing)
+    if(mainRecoverOne == true)
             animation["GettingUP_PA"].speed =  1;
     if(!mainRecoverOne)
             animation["GettingUP_PA"].speed = -1;
@@ -488,8 +486,7 @@ public virtual void MainStopOne()
 
 public virtual void MainStopTwo()
 {
-    bool playing = true;
-    if(mainRecoverTwo == playing)
+    if(mainRecoverTwo == true)
             animation["GettingUP_PA"].speed =  1;
     if(!mainRecoverTwo)
             animation["GettingUP_PA"].speed = -1;
