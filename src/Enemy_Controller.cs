@@ -71,7 +71,7 @@ private bool roundInProgress;
 
         //Build the boxer array.
         brainArray[0] = new Array((IEnumerable)Brain_0);
-        temp = (CharacterState)brainArray[0][0];
+        drawnMove = (CharacterState)brainArray[0][0];
 
         if (aniObject == null)
             aniObject = gameObject;
@@ -181,7 +181,7 @@ private bool roundInProgress;
 			// Brain_0 needs at least 35 entries for every draw to index an existing move.
 			Opponent_Response = Random.Range(0, 35);
 			
-			temp = (CharacterState)brainArray[0][Opponent_Response];
+			drawnMove = (CharacterState)brainArray[0][Opponent_Response];
 			
 			
 			
@@ -193,102 +193,102 @@ private bool roundInProgress;
       {
         // Only these states act. Any other drawn state leaves punchState and the animation
         // unchanged.
-        if( temp == CharacterState.EnemyBlockUp )
+        if( drawnMove == CharacterState.EnemyBlockUp )
         {
                     punchState = false;
                     BlockingUp();        
         }
-        else if( temp == CharacterState.EnemyBlockDown )
+        else if( drawnMove == CharacterState.EnemyBlockDown )
         {
                     punchState = false;
                     BlockingDown();
         }
-        else if( temp == CharacterState.EnemyJabRight )
+        else if( drawnMove == CharacterState.EnemyJabRight )
         {
                     punchState = true;
                     RightJab();
         }
-        else if( temp == CharacterState.EnemyJabLeft )
+        else if( drawnMove == CharacterState.EnemyJabLeft )
         {
                      punchState = true;
                      LeftJab();
         }
-        else if( temp == CharacterState.EnemyJabRightLeftCombo )
+        else if( drawnMove == CharacterState.EnemyJabRightLeftCombo )
         {
                      punchState = true;
                      RightLeftCombo();
         }
-        else if( temp == CharacterState.EnemyJabSuperLeft )
+        else if( drawnMove == CharacterState.EnemyJabSuperLeft )
         {
                     punchState = true;
                     SuperLeftJab();
         }
-        else if( temp == CharacterState.EnemyDodgeLeft )
+        else if( drawnMove == CharacterState.EnemyDodgeLeft )
         {
                     punchState = false;
                     DodgeLeft();
         }
-        else if( temp == CharacterState.EnemyDodgeRight )
+        else if( drawnMove == CharacterState.EnemyDodgeRight )
         {
                     punchState = false;
                     DodgeRight();
         }
-        else if( temp == CharacterState.IdleEnemy )
+        else if( drawnMove == CharacterState.IdleEnemy )
         {
                     punchState = false;
                     IdleEnemyO();
         }
-        else if( temp == CharacterState.Punch5 )
+        else if( drawnMove == CharacterState.Punch5 )
         {
                     punchState = true;
                     Punch_5();
         }
-        else if( temp == CharacterState.Punch6 )
+        else if( drawnMove == CharacterState.Punch6 )
         {
                      punchState = true;
                      Punch_6();
         }
-        else if( temp == CharacterState.Punch7 )
+        else if( drawnMove == CharacterState.Punch7 )
         {
                      punchState = true;
                      Punch_7();
         }
-        else if( temp == CharacterState.Punch8 )
+        else if( drawnMove == CharacterState.Punch8 )
         {
                      punchState = true;
                      Punch_8();
         }
-        else if( temp == CharacterState.Punch9 )
+        else if( drawnMove == CharacterState.Punch9 )
         {
                      punchState = true;
                      Punch_9();
         }
-        else if( temp == CharacterState.SpecialMove10 )
+        else if( drawnMove == CharacterState.SpecialMove10 )
         {
                      punchState = true;
                      SpecialMove10();
         }
-        else if( temp == CharacterState.Punch11 )
+        else if( drawnMove == CharacterState.Punch11 )
         {
                     punchState = true;
                     Punch_11();
         }
-        else if( temp == CharacterState.Punch12 )
+        else if( drawnMove == CharacterState.Punch12 )
         {
                     punchState = true;
                     Punch_12();
         }
-        else if( temp == CharacterState.Punch13 )
+        else if( drawnMove == CharacterState.Punch13 )
         {
                     punchState = true;
                     Punch_13();
         }
-        else if( temp == CharacterState.Punch14 )
+        else if( drawnMove == CharacterState.Punch14 )
         {
                     punchState = true;
                     Punch_14();
         }
-        else if( temp == CharacterState.Punch15 )
+        else if( drawnMove == CharacterState.Punch15 )
         {
                     punchState = true;
                     Punch_15();
@@ -595,7 +595,7 @@ private bool roundInProgress;
 	private CharacterState[] boxerMoves;
 
 	private CharacterState brainAction;
-	private CharacterState temp;
+	private CharacterState drawnMove;
 	public float idleTime_Fight;
     public int currentState;
 
