@@ -26,17 +26,15 @@ public class MandcM : MonoBehaviour{
 		PunchRight = GameObject.Find("Knuckle_Right");
 		PunchLeft = GameObject.Find("Knuckle_Left");
 		b_head = GameObject.Find("Head");
-		// The field names and the searched names are crossed: rightFoot holds "LeftFoot" and
-		// leftFoot holds "RightFoot".
-		rightFoot = GameObject.Find("LeftFoot");
-		leftFoot = GameObject.Find("RightFoot");
+		leftFoot = GameObject.Find("LeftFoot");
+		rightFoot = GameObject.Find("RightFoot");
 		impactObject.transform.position = impactTarget.transform.position;
 		head.transform.position = b_head.transform.position;
-		// While Idle the gloves follow the feet bones; in any other state they follow the
-		// knuckles.
+		// While Idle each glove follows the opposite foot bone; in any other state they follow
+		// the knuckles.
 		if (TP_Animator.Instance.TP_State == TP_Animator.CharacterState.Idle) {
-			gloveRight.transform.position = rightFoot.transform.position;
-			gloveLeft.transform.position = leftFoot.transform.position;
+			gloveRight.transform.position = leftFoot.transform.position;
+			gloveLeft.transform.position = rightFoot.transform.position;
 			}
 			else {
 			gloveLeft.transform.position = PunchLeft.transform.position;
