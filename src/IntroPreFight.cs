@@ -167,7 +167,7 @@ public class IntroPreFight : MonoBehaviour {
 
 
                     // Assumes winLose holds at least 4 textures.
-                    for (int i = default(int); i < 4; i++) {
+                    for (int i = 0; i < 4; i++) {
                         ((GUITexture)winLose[i].GetComponent(typeof(GUITexture))).enabled = false;
                     }
 

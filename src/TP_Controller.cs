@@ -203,8 +203,8 @@ public class TP_Controller : MonoBehaviour
 					// dust off, touch handling resumed through CharacterControl, and getup
 					// counters reset.
 					handleMainActionInput = true;
-					((Behaviour)GameObject.Find("CameraMainPlayerDown").GetComponent(typeof(Camera))).enabled = false;
-					((Behaviour)GameObject.Find("Camera BoutView").GetComponent(typeof(Camera))).enabled = true;
+					((Camera)GameObject.Find("CameraMainPlayerDown").GetComponent(typeof(Camera))).enabled = false;
+					((Camera)GameObject.Find("Camera BoutView").GetComponent(typeof(Camera))).enabled = true;
 					dust.particleEmitter.emit = false;
 					KevinBox.SendMessage("CharacterControl");
 					getupAttempts = false;
@@ -244,7 +244,7 @@ public class TP_Controller : MonoBehaviour
 				handleMainActionInput = false;
 				BoxerTom.animation.Play("OnCanvas");
 				BoxerTom.animation.Stop();
-				((Behaviour)victoryCam.GetComponent(typeof(Camera))).enabled = true;
+				((Camera)victoryCam.GetComponent(typeof(Camera))).enabled = true;
 				TP_Animator.Instance.Victory();
 				dust.particleEmitter.emit = true;
 				BoxerTom.animation.Play("OnCanvas");
@@ -443,8 +443,8 @@ public class TP_Controller : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator HarryVictory()
 	{
-		((Behaviour)GameObject.Find("Camera BoutView").GetComponent(typeof(Camera))).enabled = false;
-		((Behaviour)victoryCam.GetComponent(typeof(Camera))).enabled = true;
+		((Camera)GameObject.Find("Camera BoutView").GetComponent(typeof(Camera))).enabled = false;
+		((Camera)victoryCam.GetComponent(typeof(Camera))).enabled = true;
 		BoxerTom.animation.Play("OnCanvas");
 		BoxerTom.animation.Stop();
 		TP_Animator.Instance.Victory();
